@@ -87,7 +87,7 @@ namespace RiskTool
                         {
                             pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.BaselineDuration) / (60 * 24));
                         }
-                        pam_static[lv_act] = pam_static[lv_act] + Convert.ToInt32(GC.ma_tsk_buffer[lv_ID]);
+                        pam_static[lv_act] = pam_static[lv_act] + Convert.ToInt32(GC.ma_tsk_extra_buffer[lv_ID]);
                     }
                 }
             }
@@ -109,7 +109,7 @@ namespace RiskTool
                             pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.Duration) / (60 * 24));
                         }
 
-                        pam_static[lv_act] = pam_static[lv_act] + Convert.ToInt32(GC.ma_tsk_buffer[lv_ID]);
+                        pam_static[lv_act] = pam_static[lv_act] + Convert.ToInt32(GC.ma_tsk_extra_buffer[lv_ID]);
                     }
                 }
             }

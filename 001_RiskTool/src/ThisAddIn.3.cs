@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MSProject = Microsoft.Office.Interop.MSProject;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using ZedGraph;
-using Name =  Microsoft.Office.Interop.MSProject.Name;
 
 namespace RiskTool
 {

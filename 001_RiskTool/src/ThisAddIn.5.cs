@@ -10,7 +10,6 @@ using MSProject = Microsoft.Office.Interop.MSProject;
 namespace RiskTool
 {
     [PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
-    [StartupObject(0)]
     public sealed partial class ThisAddIn
     {
         /// <summary>

@@ -503,15 +503,18 @@ namespace RiskTool
         }
 
         /// <summary>
-        /// Reads the system file in a fixed order: each value sits on the line after its label
-        /// line, and the first two lines are skipped. A bad custom field number only shows a
+        /// Reads the system file in the order ParameterForm writes it: each value sits on the line
+        /// after its label line, and the first line is skipped. A bad custom field number only shows a
         /// message; the reading carries on and still returns true.
         /// </summary>
-        private bool ReadSystemFile()
+        private bool ReadSystemData()
         {
             string lv_string;
-            StreamReader SR = new StreamReader("C:\\RiskTool\\RTV.sys", true);
+            StreamReader SR;
+            try { SR = new StreamReader("C:\\RiskTool\\RTV.sys", true); } catch (IOException) { return false; }
             lv_string = SR.ReadLine();
+            lv_string = SR.ReadLine();
+            GC.mv_mode = Convert.ToInt32(SR.ReadLine());
             lv_string = SR.ReadLine();
             // The CSV separator is read here; every CSV reader below depends on it.
             GC.ms_sep_csv = SR.ReadLine();
@@ -524,7 +527,11 @@ namespace RiskTool
             lv_string = SR.ReadLine();
             GC.mv_dur_max = Convert.ToInt32(SR.ReadLine());
             lv_string = SR.ReadLine();
+            GC.mv_nrPARfields = Convert.ToInt32(SR.ReadLine());
+            lv_string = SR.ReadLine();
             GC.mv_act_percentile = Convert.ToDouble(SR.ReadLine());
+            lv_string = SR.ReadLine();
+            GC.mv_baseline = SR.ReadLine() == "1";
             lv_string = SR.ReadLine();
             GC.mv_custnrfield_AG = Convert.ToInt32(SR.ReadLine());
             if (GC.mv_custnrfield_AG < 1)
@@ -592,10 +599,25 @@ namespace RiskTool
             GC.mv_custcostfield_RC = Convert.ToInt32(SR.ReadLine());
 
             lv_string = SR.ReadLine();
-            GC.mv_custdurationfield_BUFFER = Convert.ToInt32(SR.ReadLine());
+            GC.mv_custdurationfield_EXTRA_BUFFER = Convert.ToInt32(SR.ReadLine());
 
             lv_string = SR.ReadLine();
-            GC.mv_custdurationfield_ADDEDBUFFER = Convert.ToInt32(SR.ReadLine());
+            GC.mv_custdurationfield_CURRENT_BUFFER = Convert.ToInt32(SR.ReadLine());
+
+            lv_string = SR.ReadLine();
+            GC.mv_custdurationfield_CURRENT_INTERNAL_BUFFER = Convert.ToInt32(SR.ReadLine());
+
+            lv_string = SR.ReadLine();
+            GC.mv_custfinishfield_START_BUFFER = Convert.ToInt32(SR.ReadLine());
+
+            lv_string = SR.ReadLine();
+            GC.mv_custflagfield_RAILWAY = Convert.ToInt32(SR.ReadLine());
+
+            lv_string = SR.ReadLine();
+            GC.mv_appraisal_sum = Convert.ToDouble(SR.ReadLine());
+
+            lv_string = SR.ReadLine();
+            GC.mv_penalty_formula = Convert.ToInt32(SR.ReadLine());
             SR.Close();
             return true;
         }
@@ -604,13 +626,14 @@ namespace RiskTool
         /// Reads language strings from the third line on, up to the end of the file. The final null
         /// is stored as well, so the file may hold at most GC.mv_max_nri - 1 lines of text.
         /// </summary>
-        private bool ReadLangFile()
+        private bool ReadLangData()
         {
             int lv_i = 0;
             string lv_dummy;
             string[] lm_string2;
 
-            StreamReader SR = new StreamReader("C:\\RiskTool\\RiskTool.sys", true);
+            StreamReader SR;
+            try { SR = new StreamReader("C:\\RiskTool\\RiskTool.sys", true); } catch (IOException) { return false; }
             lv_dummy = SR.ReadLine();
             lv_dummy = SR.ReadLine();
             lm_string2 = new string[GC.mv_max_nri];
@@ -630,13 +653,14 @@ namespace RiskTool
         /// separator is kept, so a third field needs a trailing separator, and an empty field at
         /// the start of a line is left null. The number of rows must stay below GC.mv_max_nri.
         /// </summary>
-        private bool ReadAGData()
+        private bool ReadAGNames()
         {
             int lv_i, lv_j;
             string lv_dummy;
             string[,] lm_dummyAg = new string[GC.mv_max_nri, 3];
 
-            StreamReader SR = new StreamReader("C:\\RiskTool\\Import_Groups.csv", true);
+            StreamReader SR;
+            try { SR = new StreamReader("C:\\RiskTool\\Import_Groups.csv", true); } catch (IOException) { return false; }
             lv_dummy = SR.ReadLine();
             lv_dummy = SR.ReadLine();
 
@@ -665,14 +689,15 @@ namespace RiskTool
         /// Reads question rows after two header lines into up to 20 columns, splitting them the
         /// same way as the group data.
         /// </summary>
-        private bool ReadPARData()
+        private bool ReadPARQuestions()
         {
             int lv_i, lv_j;
             int tmpmaxnrcolumns = 20;
             string lv_dummy;
             string[,] lm_dummyQuest = new string[GC.mv_max_nri, tmpmaxnrcolumns];
 
-            StreamReader SR = new StreamReader("C:\\RiskTool\\Import_Questions.csv", true);
+            StreamReader SR;
+            try { SR = new StreamReader("C:\\RiskTool\\Import_Questions.csv", true); } catch (IOException) { return false; }
             lv_dummy = SR.ReadLine();
             lv_dummy = SR.ReadLine();
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Interop.MSProject;
-using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Tools;
 using System.IO;
 
@@ -295,13 +294,13 @@ namespace RiskTool
 						MessageBox.Show("Error in Variable Rescheduling Cost Field");
 					}
 				}
-				if (GC.mv_custdurationfield_BUFFER < 1)
+				if (GC.mv_custdurationfield_EXTRA_BUFFER < 1)
 				{
 					MessageBox.Show("Error: Buffer Custom Field Not Defined");
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_BUFFER));
+					mv_tmp1_double = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_EXTRA_BUFFER));
 					if (mv_tmp1_double >= 0)
 					{
 						// Duration fields are in minutes and are converted to workdays with the
@@ -324,13 +323,13 @@ namespace RiskTool
 						MessageBox.Show("Error in Buffer duration Field");
 					}
 				}
-				if (GC.mv_custdurationfield_ADDEDBUFFER < 1)
+				if (GC.mv_custdurationfield_CURRENT_BUFFER < 1)
 				{
 					MessageBox.Show("Error: Buffer Custom Field Not Defined");
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_ADDEDBUFFER));
+					mv_tmp1_double = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_CURRENT_BUFFER));
 					if (mv_tmp1_double >= 0)
 					{
 						mv_tmp1_double = mv_tmp1_double / Convert.ToDouble(60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));	// Converts to days
@@ -948,7 +947,7 @@ namespace RiskTool
 			GC.mm_td_lag = md_tsk_rel_lag;
 			GC.mm_td_lag_eday = md_tsk_rel_eday;
 			GC.mm_td_type = md_tsk_rel_type;
-			GC.ma_tsk_buffer = tsk_buffer;
+			GC.ma_tsk_extra_buffer = tsk_buffer;
 			GC.ma_tsk_deadline = tsk_did_td;
 			GC.ma_tsk_eday = tsk_eday;
 			GC.ma_tsk_fixpen = tsk_pen_fixed;
@@ -959,7 +958,7 @@ namespace RiskTool
 			GC.mda_tsk_deadline = tsk_deadline;
 			GC.ma_tsk_start = tsk_start;
 			GC.ma_tsk_dur = tsk_dur;
-			GC.ma_tsk_addedbuffer = tsk_addedbuffer;
+			GC.ma_tsk_current_buffer = tsk_addedbuffer;
 
 			return true;
 		}

@@ -1,7 +1,6 @@
 namespace RiskTool
 {
     using System;
-    using Microsoft.Office.Tools.Ribbon;
     using Office = Microsoft.Office.Core;
     using System.IO;
     using Microsoft.Office.Interop.MSProject;
@@ -477,6 +476,55 @@ namespace RiskTool
             }
 
         }
+        private bool GetFlagField(Task tsk, int lv_custnrfield)
+        {
+            if (lv_custnrfield == 1)
+            { if (tsk.Flag1.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag1; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 2)
+            { if (tsk.Flag2.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag2; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 3)
+            { if (tsk.Flag3.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag3; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 4)
+            { if (tsk.Flag4.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag4; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 5)
+            { if (tsk.Flag5.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag5; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 6)
+            { if (tsk.Flag6.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag6; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 7)
+            { if (tsk.Flag7.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag7; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 8)
+            { if (tsk.Flag8.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag8; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 9)
+            { if (tsk.Flag9.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag9; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 10)
+            { if (tsk.Flag10.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag10; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 11)
+            { if (tsk.Flag11.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag11; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 12)
+            { if (tsk.Flag12.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag12; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 13)
+            { if (tsk.Flag13.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag13; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 14)
+            { if (tsk.Flag14.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag14; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 15)
+            { if (tsk.Flag15.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag15; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 16)
+            { if (tsk.Flag16.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag16; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 17)
+            { if (tsk.Flag17.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag17; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 18)
+            { if (tsk.Flag18.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag18; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 19)
+            { if (tsk.Flag19.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag19; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else if (lv_custnrfield == 20)
+            { if (tsk.Flag20.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag20; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            else
+            {
+                MessageBox.Show("Error in GetFlagField");
+                return false;
+            }
+
+        }
         private int GetDurationField(Task tsk, int lv_custnrfield)
         {
             if (lv_custnrfield == 1)
@@ -721,40 +769,6 @@ namespace RiskTool
             this.Shutdown += new System.EventHandler(ThisAddIn_Shutdown);
         }
         #endregion
-
-        [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "9.0.0.0")]
-        private object missing = System.Type.Missing;
-
-        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.DebuggerNonUserCode]
-        public ThisAddIn()
-            : base("AddIn", "ThisAddIn")
-        {
-        }
-
-        [System.Diagnostics.DebuggerNonUserCode]
-        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "9.0.0.0")]
-        protected override void Initialize()
-        {
-            base.Initialize();
-            this.Application = this.GetHostItem<MSProject.Application>(typeof(MSProject.Application), "Application");
-            Globals.ThisAddIn = this;
-            System.Windows.Forms.Application.EnableVisualStyles();
-            this.InitializeCachedData();
-            this.InitializeControls();
-            this.InitializeComponents();
-            this.InitializeData();
-        }
-
-        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.DebuggerNonUserCode]
-        [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "9.0.0.0")]
-        protected override void FinishInitialization()
-        {
-            this.InternalStartup();
-            this.OnStartup();
-        }
 
     }
 }

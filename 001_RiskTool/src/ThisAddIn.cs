@@ -8,76 +8,31 @@ using System.Text;
 using System.Windows.Forms;
 using ZedGraph;
 
-using Microsoft.Office.Tools.Ribbon;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Interop.MSProject;
 
 namespace RiskTool
 {
-    [Microsoft.VisualStudio.Tools.Applications.Runtime.StartupObjectAttribute(0)]
     [System.Security.Permissions.PermissionSet(System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
     public sealed partial class ThisAddIn : Microsoft.Office.Tools.AddIn, Microsoft.VisualStudio.Tools.Office.IOfficeEntryPoint, Microsoft.VisualStudio.Tools.Applications.Runtime.IEntryPoint
     {
-        System.Random RandomClass;
-        private void ThisAddIn_Startup(object sender, System.EventArgs e)
-        {
-            // For Typ As Double Ziffernseparator
-            GC.ms_sep = System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator.ToString();
-
-            GC.mv_demo = true;
-
-            // Each data file is read only if the previous one succeeded, and the toolbar is added
-            // only when all three loaded, so no button can run without system, activity group and
-            // impact parameter data.
-            if (!ReadSystemFile())
-            {
-                MessageBox.Show("RiskTool System File Error");
-            } else
-            {
-                if (!ReadAGData())
-                {
-                    MessageBox.Show("Activity Group File Error");
-                } else
-                {
-                    if (!ReadPARData())
-                    {
-                        MessageBox.Show("Impact Parameter File Error");
-                    }
-                    else
-                    {
-                        AddToolbar();
-                        MessageBox.Show("RiskTool AddIn V4.00 Initialized");
-                    }
-                }
-            }
-
-        }
-
-        private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
-        {
-        }
-        
         #region "Toolbar"
         
-        private Office.CommandBar commandBar;
-        private Office.CommandBarButton firstButton;
-        private Office.CommandBarButton firstButtonx;
         private Office.CommandBarButton firstButton2;
+        private Office.CommandBarButton firstButton3;
+        private Office.CommandBarButton firstButton4;
         
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "9.0.0.0")]
-        internal Microsoft.Office.Interop.MSProject.Application Application;
-
         /// <summary>
         /// Folds the calculated buffers from a chosen risk file into each task's added-buffer
         /// field.
         /// </summary>
-        private void ButtonClickx(Office.CommandBarButton ctrl, ref bool cancel)
+        private void ButtonClick4(Office.CommandBarButton ctrl, ref bool cancel)
         {
             var l_UIDev = default(int);
             var l_Buffer = default(int);
 
             // Nothing runs without the language file, since the prompt text comes from it.
-            if (ReadLangFile())
+            if (ReadLangData())
             {
                 MessageBox.Show(GC.msa_lang_data[17]);
 
@@ -100,19 +55,19 @@ namespace RiskTool
                                 // The buffer is held in days; scaling by 60 × HoursPerDay turns it
                                 // into minutes, e.g. 1.5 days at 8 h/day gives 720 minutes,
                                 // truncated to an int.
-                                l_Buffer = Convert.ToInt32(GC.ma_tsk_buffer[l_UIDev] * (60d * Convert.ToDouble(((_IProjectDoc)((_MSProject)Application).ActiveProject).HoursPerDay)));
+                                l_Buffer = Convert.ToInt32(GC.ma_tsk_extra_buffer[l_UIDev] * (60d * Convert.ToDouble(((_IProjectDoc)((_MSProject)Application).ActiveProject).HoursPerDay)));
                                 // The buffer is folded into the running added-buffer total before
                                 // the working buffer is zeroed, so repeated runs accumulate rather
                                 // than overwrite.
-                                GC.ma_tsk_addedbuffer[l_UIDev] += l_Buffer;
+                                GC.ma_tsk_current_buffer[l_UIDev] += l_Buffer;
                                 l_Buffer += Convert.ToInt32(((object)pointTask.Duration).ToString());
-                                GC.ma_tsk_buffer[l_UIDev] = 0;
+                                GC.ma_tsk_extra_buffer[l_UIDev] = 0;
 
                                 // The buffer field is cleared and the accumulated added buffer
                                 // written, so the project fields mirror the in-memory arrays after
                                 // the fold.
-                                SetDurationField(pointTask, GC.mv_custdurationfield_BUFFER, 0);
-                                SetDurationField(pointTask, GC.mv_custdurationfield_ADDEDBUFFER, Convert.ToInt32(GC.ma_tsk_addedbuffer[l_UIDev]));
+                                SetDurationField(pointTask, GC.mv_custdurationfield_EXTRA_BUFFER, 0);
+                                SetDurationField(pointTask, GC.mv_custdurationfield_CURRENT_BUFFER, Convert.ToInt32(GC.ma_tsk_current_buffer[l_UIDev]));
                             }
                         }
                     }
@@ -129,9 +84,9 @@ namespace RiskTool
         /// Runs a risk simulation, either reading simulation input from a file or writing it after
         /// the settings form, then a project simulation.
         /// </summary>
-        private void ButtonClick1(Office.CommandBarButton ctrl, ref bool cancel)
+        private void ButtonClick3(Office.CommandBarButton ctrl, ref bool cancel)
         {
-            if (ReadLangFile())
+            if (ReadLangData())
             {
                 MessageBox.Show(GC.msa_lang_data[17]);
 
@@ -187,57 +142,6 @@ namespace RiskTool
             }
         }
 
-        /// <summary>
-        /// Only image ID 1 is supported; any other ID, or a failed conversion, returns null after a
-        /// message.
-        /// </summary>
-        private stdole.IPictureDisp getImage(int lv_ImageID)
-        {
-            stdole.IPictureDisp returnValue = default(stdole.IPictureDisp);
-
-            try
-            {
-                if ((lv_ImageID == 1))
-                {
-                    System.Drawing.Icon a_icon1 = RiskTool.Properties.Resources.Braralia;
-
-                    ImageList ImageList1 = new ImageList();
-
-                    ImageList1.Images.Add(a_icon1);
-
-                    returnValue = ConvertImage.Convert(ImageList1.Images[0]);
-
-                } else
-                {
-                    MessageBox.Show("Icon Error");
-                }
-
-            } catch (System.Exception e)
-            {
-                MessageBox.Show(e.Message);
-            }
-
-            return returnValue;
-        }
-        #endregion
-        
-        #region "Convert Image"
-
-        /// <summary>
-        /// Derives from AxHost only to reach its protected static GetIPictureDispFromPicture, which
-        /// Office toolbar buttons need for their icons.
-        /// </summary>
-        class ConvertImage : System.Windows.Forms.AxHost
-        {
-            private ConvertImage()
-                : base(null)
-            {
-            }
-            public static stdole.IPictureDisp Convert(System.Drawing.Image image)
-            {
-                return (stdole.IPictureDisp)AxHost.GetIPictureDispFromPicture(image);
-            }
-        }
         #endregion
     }
 }

@@ -12,7 +12,7 @@ namespace RiskTool
     /// name GC binds to this class rather than System.GC, so garbage-collector calls in this
     /// namespace must write System.GC in full.
     /// </summary>
-    static class GC
+    static partial class GC
     {
         
 

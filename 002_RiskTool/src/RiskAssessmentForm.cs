@@ -3235,7 +3235,7 @@ namespace RiskTool
         }
         #endregion
 
-        public bool IsFileReadable(string lsv_FileName)
+        public static bool IsFileReadable(string lsv_FileName)
         {
             try
             {

@@ -133,6 +133,40 @@ namespace RiskTool
         {
 
         }
+
+        /// <summary>
+        /// Adds the RiskTool command bar with one caption button per job.
+        /// </summary>
+        private void AddToolbar()
+        {
+            commandBar = Application.CommandBars.Add("RiskTool", MsoBarPosition.msoBarTop, missing, true);
+            commandBar.Visible = true;
+            firstButtony = AddButton("Risk Assessment");
+            firstButtony.Click += new _CommandBarButtonEvents_ClickEventHandler(firstButtony_Click);
+            firstButton = AddButton("Project Simulation");
+            firstButton.Click += new _CommandBarButtonEvents_ClickEventHandler(ButtonClick1);
+            firstButtonx = AddButton("Add Buffers");
+            firstButtonx.Click += new _CommandBarButtonEvents_ClickEventHandler(ButtonClickx);
+            firstButtonx2 = AddButton("Remove Buffers");
+            firstButtonx2.Click += new _CommandBarButtonEvents_ClickEventHandler(firstButtonx2_Click);
+            firstButtonx3 = AddButton("Parameters");
+            firstButtonx3.Click += new _CommandBarButtonEvents_ClickEventHandler(firstButtonx3_Click);
+            firstButton2 = AddButton("Delay Cost Allocation");
+            firstButton2.Click += new _CommandBarButtonEvents_ClickEventHandler(ButtonClick2);
+            firstButton3 = AddButton("Risk Simulation");
+            firstButton3.Click += new _CommandBarButtonEvents_ClickEventHandler(ButtonClick3);
+            firstButton4 = AddButton("Fold Buffers");
+            firstButton4.Click += new _CommandBarButtonEvents_ClickEventHandler(ButtonClick4);
+        }
+
+        private CommandBarButton AddButton(string caption)
+        {
+            CommandBarButton button = (CommandBarButton)commandBar.Controls.Add(MsoControlType.msoControlButton, missing, missing, missing, true);
+            button.Style = MsoButtonStyle.msoButtonCaption;
+            button.Caption = caption;
+            button.Tag = caption;
+            return button;
+        }
         
         private void firstButtony_Click(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault)
         {
@@ -143,7 +177,7 @@ namespace RiskTool
          {
              // Loops until the file can be read. The user must close the file while the message
              // box is shown, or the loop never ends.
-             while (!IsFileReadable(myUserFileDialog.FileName))
+             while (!RiskAssessmentForm.IsFileReadable(myUserFileDialog.FileName))
              {
                  MessageBox.Show("File not readable: please close file");
              }

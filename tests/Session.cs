@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Office.Core;
+using RiskToolHost;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RiskTool.Tests
+{
+    /// <summary>
+    /// Runs the add-in as the host does, in a fresh working folder whose C:/RiskTool is a copy of
+    /// data/ (MONO_IOMAP=all maps the add-in's C:\RiskTool\ paths there), and answers its dialogs.
+    /// </summary>
+    public class Session
+    {
+        public static readonly string Repo = FindRepo();
+        public readonly string Folder;
+        public readonly List<string> Messages = new List<string>();
+        /// <summary>Answers a form other than a message box; returns false to leave it open.</summary>
+        public Func<Form, bool> Answer = f => false;
+        public HostWindow Host;
+        readonly Timer timer = new Timer { Interval = 50 };
+        static Session current;
+
+        public Session()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "risktool-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(Folder, "C:", "RiskTool"));
+            foreach (string f in Directory.GetFiles(Path.Combine(Repo, "data")))
+                File.Copy(f, Path.Combine(Folder, "C:", "RiskTool", Path.GetFileName(f)));
+            Environment.CurrentDirectory = Folder;
+            if (current != null) current.timer.Stop();
+            current = this;
+            timer.Tick += (s, e) => AnswerDialogs();
+            timer.Start();
+        }
+
+        public string DataFile(string name) { return Path.Combine(Folder, "C:", "RiskTool", name); }
+
+        /// <summary>Opens the project in the host window, which starts the add-in.</summary>
+        public HostWindow Start(string projectFile = null)
+        {
+            Host = new HostWindow(projectFile ?? Path.Combine(Repo, "stubs", "SampleProject.xml"));
+            return Host;
+        }
+
+        public CommandBarButton Button(string caption)
+        {
+            foreach (CommandBarControl c in Host.ProjectApplication.CommandBars[0].Controls)
+                if (c.Caption == caption) return (CommandBarButton)c;
+            throw new ArgumentException(caption);
+        }
+
+        void AnswerDialogs()
+        {
+            foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Messages.Add((string)text.GetValue(f));
+                    f.DialogResult = DialogResult.OK;
+                }
+                else if (f.Modal && Answer(f))
+                {
+                }
+            }
+        }
+
+        static string FindRepo()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "RiskTool.csproj"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+
+    static class FormsExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms) { foreach (Form f in forms) yield return f; }
+    }
+}
