@@ -23,6 +23,7 @@ namespace RiskTool.Tests
         public Func<Form, bool> Answer = f => false;
         public HostWindow Host;
         readonly Timer timer = new Timer { Interval = 50 };
+        readonly HashSet<Form> answered = new HashSet<Form>();
         static Session current;
 
         public Session()
@@ -64,8 +65,11 @@ namespace RiskTool.Tests
                     Messages.Add((string)text.GetValue(f));
                     f.DialogResult = DialogResult.OK;
                 }
-                else if (f.Modal && Answer(f))
+                else if (f.Modal && !answered.Contains(f))
                 {
+                    answered.Add(f);
+                    Form form = f;
+                    f.BeginInvoke(new Action(() => Answer(form)));
                 }
             }
         }

@@ -838,9 +838,9 @@ namespace RiskTool {
 
         // Rewrite all system variables to file RTV.sys
         lsv_temp = GC.ms_install_dir; lsv_temp += "RTV.sys";
-        // The file is deleted first, so the append-mode writer below starts from an empty file.
+        // The file is deleted first, and the writer below overwrites it, so it starts from an empty file.
         if(System.IO.File.Exists(lsv_temp)) { System.IO.File.Delete(lsv_temp); }
-        System.IO.StreamWriter file_temp = new System.IO.StreamWriter(lsv_temp, true);
+        System.IO.StreamWriter file_temp = new System.IO.StreamWriter(lsv_temp, false);
         // The file is a title line followed by heading/value line pairs. Values this dialog does
         // not edit, such as mode, separator and limits, are written back from GC so they are kept.
         file_temp.WriteLine("RISKTOOL SYSTEM VARIABLES FILE");

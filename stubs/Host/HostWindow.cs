@@ -42,7 +42,7 @@ namespace RiskToolHost
             RefreshGrid();
         }
 
-        public object GetService(Type serviceType)
+        object IServiceProvider.GetService(Type serviceType)
         {
             return serviceType == typeof(Microsoft.Office.Interop.MSProject.Application) ? ProjectApplication : null;
         }

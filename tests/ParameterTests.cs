@@ -1,0 +1,73 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace RiskTool.Tests
+{
+    public class ParameterTests
+    {
+        static TextBox Box(Form form, int i)
+        {
+            return (TextBox)form.GetType().GetField("TxtBx" + i, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void Click(Form form, string button)
+        {
+            ((Button)form.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+        }
+
+        static object GC(string name)
+        {
+            return typeof(ThisAddIn).Assembly.GetType("RiskTool.GC").GetProperty(name).GetValue(null);
+        }
+
+        [Fact]
+        public void SavedRunCountIsReadBackAtTheNextStart()
+        {
+            Session session = new Session();
+            session.Start();
+            string shown = null;
+            session.Answer = form =>
+            {
+                if (form.GetType().Name != "ParameterForm") return false;
+                shown = Box(form, 0).Text;
+                Box(form, 0).Text = "250";
+                Click(form, "Bttn0");
+                return true;
+            };
+            session.Button("Parameters").Execute();
+
+            Assert.Equal("1000", shown);
+            Assert.Equal(250, GC("mv_max_nrs"));
+            typeof(ThisAddIn).Assembly.GetType("RiskTool.GC").GetProperty("mv_max_nrs").SetValue(null, 0);
+            session.Start();
+            Assert.Equal(250, GC("mv_max_nrs"));
+            Assert.Equal(1, GC("mv_custnrfield_AG"));
+            Assert.Equal(61, File.ReadAllLines(session.DataFile("RTV.sys")).Length);
+        }
+
+        [Fact]
+        public void DuplicateNumberFieldIsRefusedAndLeavesTheFile()
+        {
+            Session session = new Session();
+            session.Start();
+            byte[] before = File.ReadAllBytes(session.DataFile("RTV.sys"));
+            bool stillOpen = false;
+            session.Answer = form =>
+            {
+                if (form.GetType().Name != "ParameterForm") return false;
+                Box(form, 3).Text = Box(form, 2).Text;
+                Click(form, "Bttn0");
+                stillOpen = form.Visible;
+                Click(form, "Bttn1");
+                return true;
+            };
+            session.Button("Parameters").Execute();
+
+            Assert.True(stillOpen);
+            Assert.Contains("Duplicate fields are not allowed", session.Messages);
+            Assert.Equal(before, File.ReadAllBytes(session.DataFile("RTV.sys")));
+        }
+    }
+}
