@@ -55,6 +55,23 @@ namespace RiskTool.Tests
             throw new ArgumentException(caption);
         }
 
+        public Microsoft.Office.Interop.MSProject.Task Task(int uniqueId)
+        {
+            return Host.ProjectApplication.ActiveProject.Tasks.Find(t => t.UniqueID == uniqueId);
+        }
+
+        /// <summary>Answers an open file dialog: types the path and presses Open.</summary>
+        public static bool ChooseFile(Form dialog, string path)
+        {
+            FieldInfo owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (owner == null) return false;
+            object fileDialog = owner.GetValue(dialog);
+            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(fileDialog)).Text = path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(fileDialog)).PerformClick();
+            return true;
+        }
+
         void AnswerDialogs()
         {
             foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
