@@ -39,6 +39,15 @@ namespace RiskTool.Tests
             timer.Start();
         }
 
+        /// <summary>Writes a project file (README format) starting 4 January 2027 with the given elements.</summary>
+        public string ProjectFile(string elements, string baselineDuration = "0")
+        {
+            string path = Path.Combine(Folder, "project.xml");
+            File.WriteAllText(path, "<Project Start=\"2027-01-04T08:00:00\" HoursPerDay=\"8\" BaselineDuration=\"" + baselineDuration + "\">"
+                + "<Calendar Guid=\"{00000000-0000-0000-0000-000000000001}\" Name=\"Standard\" />" + elements + "</Project>");
+            return path;
+        }
+
         public string DataFile(string name) { return Path.Combine(Folder, "C:", "RiskTool", name); }
 
         /// <summary>Opens the project in the host window, which starts the add-in.</summary>
