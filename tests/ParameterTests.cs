@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,12 +8,12 @@ namespace RiskTool.Tests
     {
         static TextBox Box(Form form, int i)
         {
-            return (TextBox)form.GetType().GetField("TxtBx" + i, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return Session.Field<TextBox>(form, "TxtBx" + i);
         }
 
         static void Click(Form form, string button)
         {
-            ((Button)form.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+            Session.Field<Button>(form, button).PerformClick();
         }
 
         static object GC(string name)

@@ -69,16 +69,32 @@ namespace RiskTool.Tests
             return Host.ProjectApplication.ActiveProject.Tasks.Find(t => t.UniqueID == uniqueId);
         }
 
-        /// <summary>Answers an open file dialog: types the path and presses Open.</summary>
+        /// <summary>Answers a file dialog: types the path and presses Open; a folder dialog: presses
+        /// OK on the folder it shows.</summary>
         public static bool ChooseFile(Form dialog, string path)
         {
             FieldInfo owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
             if (owner == null) return false;
-            object fileDialog = owner.GetValue(dialog);
-            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(fileDialog)).Text = path;
-            ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(fileDialog)).PerformClick();
+            object common = owner.GetValue(dialog);
+            if (common is FolderBrowserDialog)
+            {
+                Field<Button>(common, "okButton").PerformClick();
+                return true;
+            }
+            Field<ComboBox>(common, "fileNameComboBox").Text = path;
+            Field<Button>(common, "openSaveButton").PerformClick();
             return true;
+        }
+
+        /// <summary>A private field of a form or dialog, as the user sees it on screen.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(owner);
+            }
+            throw new ArgumentException(name);
         }
 
         void AnswerDialogs()

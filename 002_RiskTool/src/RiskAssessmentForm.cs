@@ -1106,7 +1106,7 @@ namespace RiskTool
             // with the caret at 2. Assigning Text here raises TextChanged again; that pass finds
             // only digits and changes nothing.
             int intSelectionStart = TxtBx0G2S2.SelectionStart;
-            lsv_temp = null;
+            lsv_temp = "";
             for (int i = 0; i < TxtBx0G2S2.Text.Length; i++)
             {
                 if (char.IsDigit(TxtBx0G2S2.Text[i]))
@@ -1126,7 +1126,7 @@ namespace RiskTool
         {
             // Same digit-only filter as TxtBx0G2S2_TextChanged.
             int intSelectionStart = TxtBx2G0S3.SelectionStart;
-            lsv_temp = null;
+            lsv_temp = "";
             for (int i = 0; i < TxtBx2G0S3.Text.Length; i++)
             {
                 if (char.IsDigit(TxtBx2G0S3.Text[i]))
@@ -1145,7 +1145,7 @@ namespace RiskTool
         {
             // Same digit-only filter as TxtBx0G2S2_TextChanged.
             int intSelectionStart = TxtBx1G0S3.SelectionStart;
-            lsv_temp = null;
+            lsv_temp = "";
             for (int i = 0; i < TxtBx1G0S3.Text.Length; i++)
             {
                 if (char.IsDigit(TxtBx1G0S3.Text[i]))
@@ -1164,7 +1164,7 @@ namespace RiskTool
         {
             // Same digit-only filter as TxtBx0G2S2_TextChanged.
             int intSelectionStart = TxtBx0G0S3.SelectionStart;
-            lsv_temp = null;
+            lsv_temp = "";
             for (int i = 0; i < TxtBx0G0S3.Text.Length; i++)
             {
                 if (char.IsDigit(TxtBx0G0S3.Text[i]))
@@ -1201,7 +1201,7 @@ namespace RiskTool
         private void TxtBx2G0S2_TextChanged(Object sender, EventArgs e)
         {
             int intSelectionStart = TxtBx2G0S2.SelectionStart;
-            lsv_temp = null;
+            lsv_temp = "";
             for (int i = 0; i < TxtBx2G0S2.Text.Length; i++)
             {
                 if (char.IsDigit(TxtBx2G0S2.Text[i]))
@@ -1242,7 +1242,7 @@ namespace RiskTool
         private void TxtBx1G0S2_TextChanged(Object sender, EventArgs e)
         {
             int intSelectionStart = TxtBx1G0S2.SelectionStart;
-            lsv_temp = null;
+            lsv_temp = "";
             for (int i = 0; i < TxtBx1G0S2.Text.Length; i++)
             {
                 if (char.IsDigit(TxtBx1G0S2.Text[i]))
@@ -1285,7 +1285,7 @@ namespace RiskTool
         private void TxtBx0G0S2_TextChanged(Object sender, EventArgs e)
         {
             int intSelectionStart = TxtBx0G0S2.SelectionStart;
-            lsv_temp = null;
+            lsv_temp = "";
             for (int i = 0; i < TxtBx0G0S2.Text.Length; i++)
             {
                 if (char.IsDigit(TxtBx0G0S2.Text[i]))
