@@ -389,7 +389,8 @@ namespace RiskTool
             }
 
             // Kind 3: new work. The number of events is Poisson, driven by the sampled duration
-            // and parameter 7, and each event adds a triangular amount.
+            // and parameter 8 (mean days between breakdowns), and each event adds a triangular
+            // amount.
             for (i = 0; i < GC.mv_nrr; i++)
             {
                 for (j = 0; j < GC.mv_nrAG; j++)
@@ -408,7 +409,7 @@ namespace RiskTool
                                 {
                                     for (l_i = 0; l_i < GC.mv_max_nrs; l_i++)
                                     {
-                                        lv_x = GetPoisson(la_act_durΔ[k, l_i], Convert.ToDouble(GC.mm_PAR[i, j, 7]));
+                                        lv_x = GetPoisson(la_act_durΔ[k, l_i], Convert.ToDouble(GC.mm_PAR[i, j, 8]));
                                         for (lv_n = 0; lv_n < lv_x; lv_n++)
                                         {
                                             double lv_tmp = GetTriangular(Convert.ToDouble(GC.mm_PAR[i, j, 9]), Convert.ToDouble(GC.mm_PAR[i, j, 10]), Convert.ToDouble(GC.mm_PAR[i, j, 11]));

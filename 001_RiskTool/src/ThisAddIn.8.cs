@@ -849,13 +849,13 @@ namespace RiskTool
 			//creating rcp-file
 			if (!GC.mv_demo)
 			{
-				// The file is deleted before the writer opens in append mode, so each run starts a
-				// fresh file.
+				// The file is deleted, and the writer overwrites it, so each run starts a fresh
+				// file.
 				if (File.Exists(@"C:\RiskTool\Network.rcp"))
 				{
 					File.Delete(@"C:\RiskTool\Network.rcp");
 				}
-				StreamWriter sw = new StreamWriter(@"C:\RiskTool\Network.rcp", true);
+				StreamWriter sw = new StreamWriter(@"C:\RiskTool\Network.rcp", false);
 				sw.WriteLine(GC.mv_nra);
 				sw.WriteLine(GC.mv_nrrx);
 

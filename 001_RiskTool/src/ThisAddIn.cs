@@ -97,6 +97,8 @@ namespace RiskTool
 
                     if (ReadRiskFile(OpenFileDialog1.FileName))
                     {
+                        // Output.csv goes to the risk file's folder.
+                        GC.ms_targetdir = OpenFileDialog1.FileName.Substring(0, OpenFileDialog1.FileName.Length - OpenFileDialog1.SafeFileName.Length);
                         if (ReadProjectData())
                         {
                             //--- Input File

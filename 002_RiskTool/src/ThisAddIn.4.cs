@@ -751,11 +751,11 @@ namespace RiskTool
 
             if (GC.mv_demo == false)
             {
-                // The file is deleted first, so the appending writer always starts empty. The
-                // folder must already exist, or the constructor throws.
+                // The file is deleted first, and the writer overwrites it, so it always starts
+                // empty. The folder must already exist, or the constructor throws.
                 if (File.Exists("C:\\RiskTool\\Network.rcp"))
                     File.Delete("C:\\RiskTool\\Network.rcp");
-                StreamWriter SW = new StreamWriter("C:\\RiskTool\\Network.rcp", true);
+                StreamWriter SW = new StreamWriter("C:\\RiskTool\\Network.rcp", false);
                 SW.WriteLine(lv_nra);
                 SW.WriteLine(lv_nrrx);
                 for (lv_counter = 0; lv_counter < lv_nrrx; lv_counter++)

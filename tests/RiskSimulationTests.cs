@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace RiskTool.Tests
+{
+    public class RiskSimulationTests
+    {
+        // A (2 days, group 1) -> B (3 days, group 2) -> C (1 day, group 2, deadline a day before its
+        // planned finish, penalty 100 + 50 a day); D (1 day, group 1) runs beside them.
+        const string Project =
+            "<Task UniqueID=\"1\" Name=\"A\" Start=\"2027-01-04T08:00:00\" Duration=\"960\" Number1=\"1\" />"
+            + "<Task UniqueID=\"2\" Name=\"B\" Start=\"2027-01-06T08:00:00\" Duration=\"1440\" Number1=\"2\" />"
+            + "<Task UniqueID=\"3\" Name=\"C\" Start=\"2027-01-11T08:00:00\" Duration=\"480\" Number1=\"2\" Deadline=\"2027-01-08T17:00:00\" Cost1=\"100\" Cost2=\"50\" />"
+            + "<Task UniqueID=\"4\" Name=\"D\" Start=\"2027-01-04T08:00:00\" Duration=\"480\" Number1=\"1\" />"
+            + "<Link From=\"1\" To=\"2\" /><Link From=\"2\" To=\"3\" />";
+
+        const string Register = "INDEX;NAME;DESCRIPTION;NUMBER;OWNER;COMMENT\n0;Rework;Design rework;7;Owner;none\n";
+
+        // One fixed-impact risk on group 2: one event on average, 1 to 3 days, most plausibly 2.
+        static string InputFile(string row)
+        {
+            return "***Number of risks:\n1\n***Number of activity groups impacted for each risk:\n1\n"
+                + "ID;Risk ID;Risk Name;Activity Group;Activity Group Name;Impact Type ID;Impact Type Name;Parameter F1;Parameter F2;"
+                + "Parameter D1;Parameter D2;Parameter D3;Parameter D4;Parameter D5;Parameter C1;Parameter C2;Parameter C3;Parameter C4;"
+                + "Parameter C5;Parameter Q1;Parameter E1\n" + row;
+        }
+
+        const string FixedImpactRow = "0;7;Rework;2;Construction;1;Fixed impact;1;0;1;3;2;0;0;0;0;0;0;0;0;0;";
+
+        static Dictionary<string, object> Fields(Session session, int task)
+        {
+            return new Dictionary<string, object>(session.Task(task).Fields);
+        }
+
+        /// <summary>Runs the risk simulation button with the input file; returns the session and
+        /// the number of activity graphs shown with a non-empty distribution.</summary>
+        static Session Simulate(string inputFile, out int graphs, Action<Form> riskForm = null)
+        {
+            Session session = new Session();
+            session.Start(session.ProjectFile(Project));
+            string register = Path.Combine(session.Folder, "register.csv");
+            File.WriteAllText(register, Register);
+            string input = Path.Combine(session.Folder, "input.csv");
+            File.WriteAllText(input, inputFile);
+            Queue<string> files = new Queue<string>(new[] { register, input });
+            int shown = 0;
+            session.Answer = form =>
+            {
+                if (form.GetType().Name == "DialogForm") return Session.ChooseFile(form, files.Dequeue());
+                if (form is InputDialog) { Session.Field<Button>(form, riskForm == null ? "Bttn0" : "Bttn1").PerformClick(); return true; }
+                if (form is RiskForm1) { riskForm(form); return true; }
+                if (form is ZGraph1)
+                {
+                    ZedGraph.GraphPane pane = Session.Field<ZedGraph.ZedGraphControl>(form, "ZdGrphCntrl0").GraphPane;
+                    if (pane.CurveList[0].Points.Count > 0 && Enumerable.Range(0, pane.CurveList[0].Points.Count).Sum(i => pane.CurveList[0].Points[i].Y) > 99) shown++;
+                    Session.Field<Button>(form, "Bttn0").PerformClick();
+                    return true;
+                }
+                return false;
+            };
+            session.Button("Risk Simulation").Execute();
+            graphs = shown;
+            return session;
+        }
+
+        [Fact]
+        public void SimulationThroughAnInputFileWritesTheRiskFields()
+        {
+            int graphs;
+            Session session = Simulate(InputFile(FixedImpactRow), out graphs);
+
+            Assert.Equal(4, graphs);
+            // A, B and C always form the critical path; D never does.
+            Assert.Equal(1.0, session.Task(1).Number3);
+            Assert.Equal(1.0, session.Task(3).Number3);
+            Assert.Equal(0.0, session.Task(4).Number3);
+            // A and D start with the project and cannot start late.
+            Assert.Equal(0.0, session.Task(1).Number6);
+            Assert.Equal(0.0, session.Task(4).Number6);
+            // C misses its deadline in every run, by one day or more.
+            Assert.Equal(1.0, session.Task(3).Number7);
+            Assert.True((double)session.Task(3).Cost3 > 150.0);
+            // Group 1 carries no risk; group 2 grows by about the expected impact.
+            Assert.Equal(0.0, session.Task(1).Number4);
+            Assert.Equal(0, session.Task(1).Duration1);
+            Assert.True((double)session.Task(2).Number4 > 0.5);
+            Assert.True((int)session.Task(2).Duration1 > 0);
+            Assert.Equal(0.0, session.Task(2).Number5);
+
+            int again;
+            Session second = Simulate(InputFile(FixedImpactRow), out again);
+            for (int id = 1; id <= 4; id++)
+                Assert.Equal(Fields(session, id), Fields(second, id));
+        }
+
+        [Fact]
+        public void RisksEnteredInTheFormReachTheInputFile()
+        {
+            int graphs;
+            Session session = Simulate("", out graphs, form =>
+            {
+                DataGridViewRow row = Session.Field<DataGridView>(form, "DtGrdVw0").Rows[1];
+                row.Cells[2].Value = true;
+                row.Cells[3].Value = "Fixed impact";
+                row.Cells[4].Value = "1";
+                row.Cells[6].Value = "1";
+                row.Cells[7].Value = "3";
+                row.Cells[8].Value = "2";
+                Session.Field<Button>(form, "Bttn0").PerformClick();
+            });
+            string output = Path.Combine(session.Folder, "Output.csv");
+            string[] lines = File.ReadAllLines(output);
+            Assert.Equal(FixedImpactRow, lines[lines.Length - 1]);
+
+            Session second = Simulate(File.ReadAllText(output), out graphs);
+            for (int id = 1; id <= 4; id++)
+                Assert.Equal(Fields(session, id), Fields(second, id));
+            Assert.True((double)second.Task(2).Number4 > 0.5);
+        }
+
+        [Fact]
+        public void InputFileWithoutTheRiskCountIsReportedAndSimulatesNoRisk()
+        {
+            int graphs;
+            Session session = Simulate("***Number of risks:\n", out graphs);
+
+            Assert.Contains("INPUT ERROR", session.Messages);
+            Assert.Equal(0.0, session.Task(2).Number4);
+            Assert.Equal(0.0, session.Task(2).Number6);
+            Assert.Equal(0, session.Task(2).Duration1);
+        }
+    }
+}
