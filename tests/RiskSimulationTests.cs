@@ -67,6 +67,55 @@ namespace RiskTool.Tests
             return session;
         }
 
+        const string LogHeader = "RISK ID (internal);RISK ID (unique);RISK NAME;ACTIVITY GROUP;AG NAME;IMPACT ID;IMPACT NAME;FPAR1;FPAR2;"
+            + "DPAR1;DPAR2;DPAR3;DPAR4;DPAR5;CPAR1;CPAR2;CPAR3;CPAR4;CPAR5;Q1;E1;EXACT FLAG;IDENTICAL FLAG\n";
+
+        /// <summary>Runs the project simulation button on a risk log; returns the session and the
+        /// average simulated project duration in days.</summary>
+        static Session SimulateLog(string log, out double duration)
+        {
+            Session session = new Session();
+            session.Start(session.ProjectFile(Project));
+            string path = Path.Combine(session.Folder, "Output.csv");
+            File.WriteAllText(path, LogHeader + log);
+            session.Answer = form =>
+            {
+                if (form.GetType().Name == "DialogForm") return Session.ChooseFile(form, path);
+                if (form is ZGraph1) { Session.Field<Button>(form, "Bttn0").PerformClick(); return true; }
+                return false;
+            };
+            session.Button("Project Simulation").Execute();
+            duration = ((double[])typeof(ThisAddIn).Assembly.GetType("RiskTool.GC").GetProperty("ma_dur_proj").GetValue(null)).Average();
+            return session;
+        }
+
+        [Fact]
+        public void RiskLogOfTheWizardDrivesTheSimulation()
+        {
+            double planned, risky;
+            Session none = SimulateLog("", out planned);
+            Session session = SimulateLog("0;101;Late permit;2;Construction;1;-1;1;1;1;3;2;0;0;0;0;0;0;0;0;0;1;0\n", out risky);
+
+            Assert.Equal(6.0, planned);
+            Assert.True(risky > planned + 0.5);
+            Assert.Equal(0.0, none.Task(2).Number4);
+            Assert.Equal(0.0, none.Task(3).Number6);
+            Assert.True((double)session.Task(2).Number4 > 0.5);
+            Assert.True((double)session.Task(3).Number4 > 0.1);
+            Assert.Equal(0.0, session.Task(1).Number4);
+        }
+
+        [Fact]
+        public void RiskLogRowOfAnUnknownGroupIsIgnored()
+        {
+            double duration;
+            Session session = SimulateLog("0;101;Late permit;0;Milestones;1;-1;1;1;1;3;2;0;0;0;0;0;0;0;0;0;1;0\n", out duration);
+
+            Assert.Equal(6.0, duration);
+            for (int id = 1; id <= 4; id++)
+                Assert.Equal(0.0, session.Task(id).Number4);
+        }
+
         [Fact]
         public void SimulationThroughAnInputFileWritesTheRiskFields()
         {

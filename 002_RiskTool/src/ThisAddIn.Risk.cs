@@ -49,9 +49,47 @@ namespace RiskTool
             lo_form.ShowDialog();
         }
 
+        /// <summary>
+        /// Simulates the project under the risks of a risk log written by the risk assessment
+        /// wizard: one row per risk, activity group and scenario after a header line, with the
+        /// risk index in column 0, the group number in column 3, the impact type in column 5 and
+        /// the parameters in columns 7 to 20, read into the same slots of GC.mm_PAR. Rows of a
+        /// group the project does not have are ignored.
+        /// </summary>
         private void ProjectSimulation(string lsv_LogFile)
         {
-            throw new NotImplementedException("issue 8: ProjectSimulation(string)");
+            int lv_i, lv_rid, lv_ag;
+            if (!ReadProjectData()) return;
+
+            string[] lsa_lines = File.ReadAllLines(lsv_LogFile);
+            GC.mv_nrr = 0;
+            for (lv_i = 1; lv_i < lsa_lines.Length; lv_i++)
+                GC.mv_nrr = Math.Max(GC.mv_nrr, Convert.ToInt32(lsa_lines[lv_i].Split(GC.ms_sep_csv[0])[0]) + 1);
+
+            GC.ma_nrAG_under_risk = new int[GC.mv_nrr];
+            GC.mm_AG_under_risk = new bool[GC.mv_nrr, GC.mv_nrAG];
+            GC.mm_IMP_ID = new int[GC.mv_nrr, GC.mv_nrAG];
+            GC.mm_PAR = new double[GC.mv_nrr, GC.mv_nrAG, GC.mv_max_nri2];
+            for (lv_i = 1; lv_i < lsa_lines.Length; lv_i++)
+            {
+                string[] lsa_cells = lsa_lines[lv_i].Split(GC.ms_sep_csv[0]);
+                lv_rid = Convert.ToInt32(lsa_cells[0]);
+                lv_ag = GC.ma_trans_AG2AGID[Convert.ToInt32(lsa_cells[3])];
+                if (lv_ag > -1)
+                {
+                    if (!GC.mm_AG_under_risk[lv_rid, lv_ag])
+                        GC.ma_nrAG_under_risk[lv_rid]++;
+                    GC.mm_AG_under_risk[lv_rid, lv_ag] = true;
+                    GC.mm_IMP_ID[lv_rid, lv_ag] = Convert.ToInt32(lsa_cells[5]);
+                    for (int lv_p = 7; lv_p < GC.mv_max_nri2; lv_p++)
+                        GC.mm_PAR[lv_rid, lv_ag, lv_p] = Convert.ToDouble(lsa_cells[lv_p]);
+                }
+            }
+
+            RiskSimulation();
+            // A fixed seed makes the project simulation repeatable between runs.
+            RandomClass = new Random(1000);
+            ProjectSimulation();
         }
     }
 }
