@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
@@ -99,7 +100,7 @@ namespace RiskTool.Tests
 
         void AnswerDialogs()
         {
-            foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (f.GetType().Name == "MessageBoxForm")
                 {
@@ -122,10 +123,5 @@ namespace RiskTool.Tests
             while (!File.Exists(Path.Combine(dir, "RiskTool.csproj"))) dir = Path.GetDirectoryName(dir);
             return dir;
         }
-    }
-
-    static class FormsExtensions
-    {
-        public static IEnumerable<Form> Cast(this FormCollection forms) { foreach (Form f in forms) yield return f; }
     }
 }

@@ -56,18 +56,20 @@ namespace RiskTool
                                 // into minutes, e.g. 1.5 days at 8 h/day gives 720 minutes,
                                 // truncated to an int.
                                 l_Buffer = Convert.ToInt32(GC.ma_tsk_extra_buffer[l_UIDev] * (60d * Convert.ToDouble(((_IProjectDoc)((_MSProject)Application).ActiveProject).HoursPerDay)));
-                                // The buffer is folded into the running added-buffer total (both in
-                                // days) before the working buffer is zeroed, so repeated runs
-                                // accumulate rather than overwrite.
-                                GC.ma_tsk_current_buffer[l_UIDev] += GC.ma_tsk_extra_buffer[l_UIDev];
+                                // The buffer is folded into the running added-buffer total, which
+                                // ReadProjectData holds in days and is turned into minutes first,
+                                // before the working buffer is zeroed, so repeated runs accumulate
+                                // rather than overwrite.
+                                GC.ma_tsk_current_buffer[l_UIDev] *= 60d * Convert.ToDouble(((_IProjectDoc)((_MSProject)Application).ActiveProject).HoursPerDay);
+                                GC.ma_tsk_current_buffer[l_UIDev] += l_Buffer;
                                 l_Buffer += Convert.ToInt32(((object)pointTask.Duration).ToString());
                                 GC.ma_tsk_extra_buffer[l_UIDev] = 0;
 
                                 // The buffer field is cleared and the accumulated added buffer
-                                // written in minutes, so the project fields mirror the in-memory
-                                // arrays after the fold.
+                                // written, so the project fields mirror the in-memory arrays after
+                                // the fold.
                                 SetDurationField(pointTask, GC.mv_custdurationfield_EXTRA_BUFFER, 0);
-                                SetDurationField(pointTask, GC.mv_custdurationfield_CURRENT_BUFFER, Convert.ToInt32(GC.ma_tsk_current_buffer[l_UIDev] * (60d * Convert.ToDouble(((_IProjectDoc)((_MSProject)Application).ActiveProject).HoursPerDay))));
+                                SetDurationField(pointTask, GC.mv_custdurationfield_CURRENT_BUFFER, Convert.ToInt32(GC.ma_tsk_current_buffer[l_UIDev]));
                             }
                         }
                     }

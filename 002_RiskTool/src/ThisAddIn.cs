@@ -164,7 +164,6 @@ namespace RiskTool
             CommandBarButton button = (CommandBarButton)commandBar.Controls.Add(MsoControlType.msoControlButton, missing, missing, missing, true);
             button.Style = MsoButtonStyle.msoButtonCaption;
             button.Caption = caption;
-            button.Tag = caption;
             return button;
         }
         

@@ -135,7 +135,6 @@ namespace Microsoft.Office.Interop.MSProject
     public class Calendar
     {
         public string Guid { get; set; }
-        public string Name { get; set; }
     }
 
     public class Calendars : List<Calendar> { }
@@ -170,7 +169,6 @@ namespace Microsoft.Office.Interop.MSProject
     public class Assignment
     {
         public int TaskUniqueID { get; set; }
-        public int ResourceUniqueID { get; set; }
         public string TaskName { get; set; }
         public object Units { get; set; } = 1.0;
     }
@@ -202,7 +200,6 @@ namespace Microsoft.Office.Interop.MSProject
     public class Task
     {
         public int UniqueID { get; set; }
-        public int ID { get; set; }
         public string Name { get; set; }
         public short OutlineLevel { get; set; } = 1;
         public Task OutlineParent { get; set; }

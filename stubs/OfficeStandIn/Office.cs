@@ -43,8 +43,6 @@ namespace Microsoft.Office.Core
     public class CommandBarControl
     {
         public string Caption { get; set; }
-        public string Tag { get; set; }
-        public bool Visible { get; set; } = true;
 
         /// <summary>Runs the control's action, as a click on it does.</summary>
         public virtual void Execute() { }

@@ -17,15 +17,14 @@ namespace Microsoft.Office.Interop.MSProject
             project.HoursPerDay = Convert.ToDouble((string)root.Attribute("HoursPerDay") ?? "8", CultureInfo.InvariantCulture);
             project.BaselineDuration = Convert.ToDouble((string)root.Attribute("BaselineDuration") ?? "0", CultureInfo.InvariantCulture);
             foreach (XElement c in root.Elements("Calendar"))
-                project.BaseCalendars.Add(new Calendar { Guid = (string)c.Attribute("Guid"), Name = (string)c.Attribute("Name") });
-            project.Calendar = project.BaseCalendars.Count > 0 ? project.BaseCalendars[0] : new Calendar { Guid = "", Name = "Standard" };
+                project.BaseCalendars.Add(new Calendar { Guid = (string)c.Attribute("Guid") });
+            project.Calendar = project.BaseCalendars.Count > 0 ? project.BaseCalendars[0] : new Calendar { Guid = "" };
 
             Dictionary<int, Task> byId = new Dictionary<int, Task>();
             List<Task> parents = new List<Task> { project.ProjectSummaryTask };
-            int id = 1;
             foreach (XElement t in root.Elements("Task"))
             {
-                Task task = new Task { UniqueID = (int)t.Attribute("UniqueID"), ID = id++, Name = (string)t.Attribute("Name") };
+                Task task = new Task { UniqueID = (int)t.Attribute("UniqueID"), Name = (string)t.Attribute("Name") };
                 task.OutlineLevel = (short)((int?)t.Attribute("OutlineLevel") ?? 1);
                 task.Start = Date(t, "Start") ?? project.Start;
                 task.Duration = (int?)t.Attribute("Duration") ?? 0;
@@ -87,7 +86,7 @@ namespace Microsoft.Office.Interop.MSProject
                     Task task = byId[(int)a.Attribute("Task")];
                     resource.Assignments.Add(new Assignment
                     {
-                        TaskUniqueID = task.UniqueID, TaskName = task.Name, ResourceUniqueID = resource.UniqueID,
+                        TaskUniqueID = task.UniqueID, TaskName = task.Name,
                         Units = Convert.ToDouble((string)a.Attribute("Units") ?? "1", CultureInfo.InvariantCulture)
                     });
                 }
