@@ -16,8 +16,9 @@ namespace RiskTool.Tests
         static void Text(Form form, string box, string text) { Session.Field<TextBox>(form, box).Text = text; }
 
         /// <summary>Steps S0 to S3 of one risk: Construction, fixed impact, 40 % chance on all its
-        /// activities, best/worst/most plausible as given.</summary>
-        static void FixedImpactOnConstruction(Form wizard, string best, string worst, string likely)
+        /// activities (or on the exact percentage, typed after an approximate one), best/worst/most
+        /// plausible as given.</summary>
+        static void FixedImpactOnConstruction(Form wizard, string best, string worst, string likely, string exactPercentage = null)
         {
             Session.Field<ListBox>(wizard, "LstBx0G0S0").SetSelected(1, true);
             Click(wizard, "Btn0G0S0");
@@ -25,7 +26,13 @@ namespace RiskTool.Tests
             Session.Field<ComboBox>(wizard, "CmbBx0G0S1").SelectedIndex = 1;
             Click(wizard, "Btn0G0S1");
             Text(wizard, "TxtBx0G0S2", "40");
-            Session.Field<RadioButton>(wizard, "RdBttn1G0S2").Checked = true;
+            if (exactPercentage == null)
+                Session.Field<RadioButton>(wizard, "RdBttn1G0S2").Checked = true;
+            else
+            {
+                Text(wizard, "TxtBx2G0S2", "7");
+                Text(wizard, "TxtBx1G0S2", exactPercentage);
+            }
             Click(wizard, "Btn0G0S2");
             Text(wizard, "TxtBx0G0S3", best);
             Text(wizard, "TxtBx1G0S3", worst);
@@ -61,6 +68,20 @@ namespace RiskTool.Tests
             Assert.Equal(2, log.Length);
             Assert.StartsWith("RISK ID (internal);RISK ID (unique);RISK NAME;ACTIVITY GROUP;AG NAME;IMPACT ID;", log[0]);
             Assert.Equal("0;101;Late permit;2;Construction;1;-1;0.4;1;1;5;2;0;0;0;0;0;0;0;0;0;1;0", log[1]);
+        }
+
+        [Fact]
+        public void TypedExactPercentageIsTheShareHit()
+        {
+            Session session = Assess(wizard =>
+            {
+                FixedImpactOnConstruction(wizard, "1", "5", "2", "5");
+                Click(wizard, "Btn1G0S0");
+                return true;
+            });
+
+            Assert.Equal("0;101;Late permit;2;Construction;1;-1;0.4;0.05;1;5;2;0;0;0;0;0;0;0;0;0;1;0",
+                File.ReadAllLines(Path.Combine(session.Folder, "Output.csv"))[1]);
         }
 
         [Fact]

@@ -112,9 +112,17 @@ namespace RiskTool.Tests
                 {
                     answered.Add(f);
                     Form form = f;
-                    f.BeginInvoke(new Action(() => Answer(form)));
+                    f.BeginInvoke(new Action(() => AnswerOrClose(form)));
                 }
             }
+        }
+
+        /// <summary>An exception while answering is recorded and the form closed, so the test fails
+        /// instead of waiting.</summary>
+        void AnswerOrClose(Form form)
+        {
+            try { Answer(form); }
+            catch (Exception e) { Messages.Add(e.ToString()); form.Close(); }
         }
 
         static string FindRepo()

@@ -1223,7 +1223,8 @@ namespace RiskTool
                 RdBttn0G0S2.Checked = false;
                 RdBttn1G0S2.Checked = false;
                 RdBttn2G0S2.Checked = false;
-                TxtBx1G0S2.Text = null;
+                TxtBx1G0S2.Text = "";
+                lsv_temp = TxtBx2G0S2.Text;
 
                 if (IsNumeric(lsv_temp))
                 {
@@ -1264,7 +1265,8 @@ namespace RiskTool
                 RdBttn0G0S2.Checked = false;
                 RdBttn1G0S2.Checked = false;
                 RdBttn2G0S2.Checked = false;
-                TxtBx2G0S2.Text = null;
+                TxtBx2G0S2.Text = "";
+                lsv_temp = TxtBx1G0S2.Text;
 
                 if (IsNumeric(lsv_temp))
                 {
@@ -1325,7 +1327,8 @@ namespace RiskTool
                 RdBttn0G0S2.Checked = false;
                 RdBttn1G0S2.Checked = false;
                 RdBttn2G0S2.Checked = false;
-                TxtBx1G0S2.Text = null;
+                TxtBx1G0S2.Text = "";
+                lsv_temp = TxtBx2G0S2.Text;
 
                 if (IsNumeric(lsv_temp))
                 {
@@ -1351,7 +1354,8 @@ namespace RiskTool
                 RdBttn0G0S2.Checked = false;
                 RdBttn1G0S2.Checked = false;
                 RdBttn2G0S2.Checked = false;
-                TxtBx2G0S2.Text = null;
+                TxtBx2G0S2.Text = "";
+                lsv_temp = TxtBx1G0S2.Text;
 
                 if (IsNumeric(lsv_temp))
                 {
