@@ -36,8 +36,9 @@ namespace RiskTool.Tests
             return new Dictionary<string, object>(session.Task(task).Fields);
         }
 
-        /// <summary>Runs the risk simulation button with the input file; returns the session and
-        /// the number of activity graphs shown with a non-empty distribution.</summary>
+        /// <summary>Runs the risk simulation button with the input file (null: its dialog is
+        /// cancelled); returns the session and the number of activity graphs shown with a
+        /// non-empty distribution.</summary>
         static Session Simulate(string inputFile, out int graphs, Action<Form> riskForm = null)
         {
             Session session = new Session();
@@ -45,11 +46,12 @@ namespace RiskTool.Tests
             string register = Path.Combine(session.Folder, "register.csv");
             File.WriteAllText(register, Register);
             string input = Path.Combine(session.Folder, "input.csv");
-            File.WriteAllText(input, inputFile);
-            Queue<string> files = new Queue<string>(new[] { register, input });
+            File.WriteAllText(input, inputFile ?? "");
+            Queue<string> files = new Queue<string>(new[] { register, inputFile == null ? null : input });
             int shown = 0;
             session.Answer = form =>
             {
+                if (form.GetType().Name == "DialogForm" && files.Peek() == null) { files.Dequeue(); form.Close(); return true; }
                 if (form.GetType().Name == "DialogForm") return Session.ChooseFile(form, files.Dequeue());
                 if (form is InputDialog) { Session.Field<Button>(form, riskForm == null ? "Bttn0" : "Bttn1").PerformClick(); return true; }
                 if (form is RiskForm1) { riskForm(form); return true; }
@@ -140,10 +142,24 @@ namespace RiskTool.Tests
             Assert.True((int)session.Task(2).Duration1 > 0);
             Assert.Equal(0.0, session.Task(2).Number5);
 
+            // The same row again, its last value (E1) a decimal with no closing separator.
             int again;
-            Session second = Simulate(InputFile(FixedImpactRow), out again);
+            Session second = Simulate(InputFile(FixedImpactRow.Substring(0, FixedImpactRow.Length - 2) + "0.5"), out again);
             for (int id = 1; id <= 4; id++)
                 Assert.Equal(Fields(session, id), Fields(second, id));
+        }
+
+        [Fact]
+        public void TwoRisksOnOneGroupAreDrawnApart()
+        {
+            // Two alike risks on group 1, each adding one whole day per event: drawn alike, they
+            // would only ever add an even number of days to A (2 days).
+            string row = ";Rework;1;Design;1;Fixed impact;1;0;1;1;1;0;0;0;0;0;0;0;0;0;\n";
+            int graphs;
+            Simulate(InputFile("0;7" + row + "1;8" + row).Replace("risks:\n1\n", "risks:\n2\n").Replace("risk:\n1\n", "risk:\n1\n1\n"), out graphs);
+
+            double[,] active = (double[,])typeof(ThisAddIn).Assembly.GetType("RiskTool.GC").GetProperty("mm_dur_act").GetValue(null);
+            Assert.True(active[1, 3] > 10.0);
         }
 
         [Fact]
@@ -181,6 +197,17 @@ namespace RiskTool.Tests
             Assert.Equal(0.0, session.Task(2).Number4);
             Assert.Equal(0.0, session.Task(2).Number6);
             Assert.Equal(0, session.Task(2).Duration1);
+        }
+
+        [Fact]
+        public void CancelledInputFileSimulatesNothing()
+        {
+            int graphs;
+            Session session = Simulate(null, out graphs);
+
+            // A is critical in every simulation run; here none runs.
+            Assert.Equal(0.0, session.Task(1).Number3);
+            Assert.Equal(0, graphs);
         }
     }
 }

@@ -458,8 +458,8 @@ namespace RiskTool
                                     else
                                     {
                                         la_end_time_earl[lv_succ] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_succ], 60D * Convert.ToDouble(Application.ActiveProject.HoursPerDay) * ldv_dur_succ, lo_prec_calendar));
-                                        la_start_time_earl[lv_succ] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_succ], 1, lo_prec_calendar));
                                         la_start_time_earl[lv_succ] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_succ], 1, lo_prec_calendar));
+                                        la_start_time_earl[lv_succ] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_succ], 1, lo_prec_calendar));
                                     }
                                 }
 

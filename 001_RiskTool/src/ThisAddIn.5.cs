@@ -378,10 +378,8 @@ namespace RiskTool
                                 else
                                 {
                                     la_end_time_earl[la_suc] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[la_suc], 60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay) * ld_dur_cp, lv_cld));
-                                    // Here the start is aligned subtract-then-add, the opposite
-                                    // order to the other start alignments.
-                                    la_start_time_earl[la_suc] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[la_suc], 1, lv_cld));
                                     la_start_time_earl[la_suc] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[la_suc], 1, lv_cld));
+                                    la_start_time_earl[la_suc] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[la_suc], 1, lv_cld));
                                 }
                             } //Ende if-Schleife Bestimmung Frühstart/-Ende
                         } //Ende for-Schleife Vorgänger
@@ -530,10 +528,10 @@ namespace RiskTool
                 }
             }
 
-            // Recursion continues while the first selected index is below the last activity index
-            // (mv_nra - 1). The depth grows with the number of distinct finish times, one frame
-            // per step.
-            if (la_fin_act[0] < GC.mv_nra - 1)
+            // Recursion continues while an activity was selected and the first selected index is
+            // below the last activity index (mv_nra - 1). The depth grows with the number of
+            // distinct finish times, one frame per step.
+            if (lv_nr_fin_act > 0 && la_fin_act[0] < GC.mv_nra - 1)
             {
                 // All arrays are shared by reference, so the results accumulate in place across
                 // the recursive calls.

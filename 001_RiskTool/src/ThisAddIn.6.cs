@@ -588,11 +588,11 @@ namespace RiskTool
             }
 
             //Repeat the recursion until the project start has been reached
-            if (la_fin_act[0] > 0)
+            if (lv_nr_fin_act > 0 && la_fin_act[0] > 0)
             {
-                // Recursion continues only while the first collected index is above zero. It stops
-                // when that entry is activity 0, or when nothing was collected and the old entry 0
-                // is not positive. The recursion depth grows with the number of layers.
+                // Recursion continues only while something was collected and the first collected
+                // index is above zero. It stops when that entry is activity 0, or when nothing
+                // was collected. The recursion depth grows with the number of layers.
                 f_rec_late(lv_project_early_end, lm_bin_suc, la_bin_fin, la_bin_bus, la_bin, la_end_time_late, la_start_time_late, lda_end_temp, lda_start_temp, la_dur_act, la_dur_nac, la_delay, la_fin_act, lv_nrb, lv_nr_fin_act, lv_binnr);
             }
         }

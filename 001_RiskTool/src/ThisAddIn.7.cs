@@ -149,6 +149,7 @@ namespace RiskTool
 
                     rg2.Close();
                 }
+                rg2.Dispose();
             }
         }
 
@@ -227,7 +228,7 @@ namespace RiskTool
                         if (GC.mm_IMP_ID[i, j] == 1)
                         {
                             // Verdeling Over AG
-                            RandomClass = new Random(i * j * (GC.mv_max_nrs));
+                            RandomClass = new Random((i * GC.mv_nrAG + j) * (GC.mv_max_nrs));
                             lv_probability = RandomClass.NextDouble();
 
                             lv_dur_sum = 0;
@@ -286,7 +287,7 @@ namespace RiskTool
                         if (GC.mm_IMP_ID[i, j] == 2)
                         {
                             // Verdeling Over Ag
-                            RandomClass = new Random(i * j * (GC.mv_max_nrs));
+                            RandomClass = new Random((i * GC.mv_nrAG + j) * (GC.mv_max_nrs));
                             lv_probability = RandomClass.NextDouble();
 
                             lv_dur_sum = 0;
@@ -342,7 +343,7 @@ namespace RiskTool
                         if (GC.mm_IMP_ID[i, j] == 0)
                         {
                             // Verdeling Over AG
-                            RandomClass = new Random(i * j * (GC.mv_max_nrs));
+                            RandomClass = new Random((i * GC.mv_nrAG + j) * (GC.mv_max_nrs));
                             lv_probability = RandomClass.NextDouble();
 
                             for (k = 1; k < GC.mv_nra - 1; k++)
@@ -400,7 +401,7 @@ namespace RiskTool
                         if (GC.mm_IMP_ID[i, j] == 3)
                         {
                             // Verdeling Over AG
-                            RandomClass = new Random(i * j * (GC.mv_max_nrs));
+                            RandomClass = new Random((i * GC.mv_nrAG + j) * (GC.mv_max_nrs));
                             lv_probability = RandomClass.NextDouble();
 
                             for (k = 1; k < GC.mv_nra - 1; k++)
@@ -432,7 +433,7 @@ namespace RiskTool
             {
                 for (j = 0; j < GC.mv_max_nrs; j++)
                 {
-                    RandomClass = new Random(i * j * (GC.mv_max_nrs));
+                    RandomClass = new Random(i * GC.mv_max_nrs + j);
                     lv_r = RandomClass.NextDouble();
                     if (lv_r > (la_act_durΔ[i, j] - Math.Floor(la_act_durΔ[i, j])))
                     {
@@ -650,7 +651,7 @@ namespace RiskTool
         }
 
         /// <summary>
-        /// Reads group rows after two header lines, three fields each. Only the part before each
+        /// Reads group rows after one header line, three fields each. Only the part before each
         /// separator is kept, so a third field needs a trailing separator, and an empty field at
         /// the start of a line is left null. The number of rows must stay below GC.mv_max_nri.
         /// </summary>
@@ -687,7 +688,7 @@ namespace RiskTool
         }
 
         /// <summary>
-        /// Reads question rows after two header lines into up to 20 columns, splitting them the
+        /// Reads question rows after one header line into up to 20 columns, splitting them the
         /// same way as the group data.
         /// </summary>
         private bool ReadPARQuestions()
@@ -725,7 +726,7 @@ namespace RiskTool
         }
 
         /// <summary>
-        /// Reads risk rows after two header lines. The first three fields must end in a separator
+        /// Reads risk rows after one header line. The first three fields must end in a separator
         /// or the whole read fails. The sixth field may be the plain rest of the line. GC.mv_nrr
         /// counts the rows, so risks read before a failure still stay counted.
         /// </summary>
@@ -753,6 +754,7 @@ namespace RiskTool
                         if (lv_i < 3)
                     {
                         MessageBox.Show("Error in Risk File (.csv)");
+                        SR.Close();
                         return false;
                     }
                     else if (lv_i == 5)

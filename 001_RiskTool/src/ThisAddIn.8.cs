@@ -594,6 +594,7 @@ namespace RiskTool
 								message += "' starts before its predecessor '";
 								message += tsk_name[j];
 								message += "')";
+								MessageBox.Show(message);
 							}
 						}
 					}
@@ -757,6 +758,7 @@ namespace RiskTool
 						String message = "MaxUnits error: ";
 						message += rx.Name;
 						message += " not initialized. MaxUnits set at 100%";
+						MessageBox.Show(message);
 						rx_ava[id_rx] = 1;
 					}
 					foreach (Microsoft.Office.Interop.MSProject.Assignment Assgnmnt in rx.Assignments)

@@ -146,10 +146,9 @@ namespace RiskTool
                     }
                     lv_tcell += 1; ;//3 is IMPLE ACTIVITY DESCRIPTION
 
-                    lv_ag = GC.ma_trans_AG2AGID[Convert.ToInt32(lv_line.Substring(0, lv_line.IndexOf(GC.ms_sep_csv)))];
                     if (lv_line.IndexOf(GC.ms_sep_csv) > 0)
                     {
- 
+                              lv_ag = GC.ma_trans_AG2AGID[Convert.ToInt32(lv_line.Substring(0, lv_line.IndexOf(GC.ms_sep_csv)))];
                               if (lv_ag > (-1))
                               {
                                   lv_ag = GC.ma_trans_AG2AGID[Convert.ToInt32(lv_line.Substring(0, lv_line.IndexOf(GC.ms_sep_csv)))];
@@ -231,8 +230,9 @@ namespace RiskTool
                             {
                                 if (lv_ag > (-1))
                                 {
-                                    lm3_var_Param[lv_rid, lv_ag, lv_i] = Convert.ToInt32(lv_line);
+                                    lm3_var_Param[lv_rid, lv_ag, lv_i] = Convert.ToDouble(lv_line);
                                 }
+                                lv_line = "";
                             }
  
                         }
@@ -246,8 +246,9 @@ namespace RiskTool
                 GC.mm_IMP_ID = lm2_var_Imp_ID;
                 GC.mm_PAR = lm3_var_Param;
                 streamReader.Close();
+                return true;
             }
-            return true;
+            return false;
         }
 
         private bool OutputWriter()

@@ -113,6 +113,7 @@ namespace RiskTool
                                 {
                                     RiskSimulation();
                                 }
+                                else return;
                             } else
                             //---Output File
                             {

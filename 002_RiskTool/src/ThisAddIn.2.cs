@@ -674,9 +674,8 @@ namespace RiskTool
                 }
             }
             // Recursion stops once the first activity of the new finished set is the last index,
-            // which is taken as the network's end activity. If no activity is busy, la_fin_act[0]
-            // keeps its old value.
-            if (la_fin_act[0] < lv_nra - 1)
+            // which is taken as the network's end activity, or when no activity is busy.
+            if (lv_nr_end > 0 && la_fin_act[0] < lv_nra - 1)
             {
                 f_rec_earl(lm_act_dur, lm_bin_pre, lm_crit, la_nr_crit, la_rank, la_bin_fin, la_bin_bus, la_bin,
                     la_end_time_earl, la_start_time_earl, lda_end_temp, lda_start_temp, la_start_time_base,

@@ -732,9 +732,8 @@ namespace RiskTool
                 }
             }
             // Recursion stops once the first next finisher is the last id, lv_nra - 1, which is
-            // taken to be the end activity. If no activity is busy, no id is stored, so
-            // la_fin_act[0] keeps its old value.
-            if (la_fin_act[0] < lv_nra - 1)
+            // taken to be the end activity, or when no activity is busy and no id is stored.
+            if (lv_nr_fin_act > 0 && la_fin_act[0] < lv_nra - 1)
             {
                 this.f_rec_earl_new(ldm_imposed, ldm_imposed2, lm_strong_impose, lca_temp, lda_temp, lm_act_dur, lm_bin_pre, lm_crit,
                         la_nr_crit, la_rank, la_bin_fin, la_bin_bus, la_bin, la_end_time_earl,

@@ -616,6 +616,7 @@ namespace RiskTool
                         lsv_temp = lsv_temp + "' starts before its predecessor '";
                         lsv_temp = lsv_temp + lsa_tsk_name[lv_i];
                         lsv_temp = lsv_temp + "')";
+                        System.Windows.Forms.MessageBox.Show(lsv_temp);
                     }
 
             // configure active structure
@@ -713,8 +714,7 @@ namespace RiskTool
                         lsv_temp = "MaxUnits error: ";
                         lsv_temp = lsv_temp + RE.Name;
                         lsv_temp = lsv_temp + " not initialized. MaxUnits set at 100%";
-                        // Unlike the Units case below, this default is applied without showing a
-                        // message.
+                        System.Windows.Forms.MessageBox.Show(lsv_temp);
                         la_rx_ava[lv_counter] = 1;
                     }
                     foreach (Assignment AS in RE.Assignments)
