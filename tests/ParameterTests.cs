@@ -46,8 +46,10 @@ namespace RiskTool.Tests
             Assert.Equal(61, File.ReadAllLines(session.DataFile("RTV.sys")).Length);
         }
 
-        [Fact]
-        public void DuplicateNumberFieldIsRefusedAndLeavesTheFile()
+        [Theory]
+        [InlineData(3, "1", "Duplicate fields are not allowed")]
+        [InlineData(0, "3000000000", "Input too large")]
+        public void RefusedInputLeavesTheFile(int box, string text, string message)
         {
             Session session = new Session();
             session.Start();
@@ -56,7 +58,7 @@ namespace RiskTool.Tests
             session.Answer = form =>
             {
                 if (form.GetType().Name != "ParameterForm") return false;
-                Box(form, 3).Text = Box(form, 2).Text;
+                Box(form, box).Text = text;
                 Click(form, "Bttn0");
                 stillOpen = form.Visible;
                 Click(form, "Bttn1");
@@ -65,7 +67,7 @@ namespace RiskTool.Tests
             session.Button("Parameters").Execute();
 
             Assert.True(stillOpen);
-            Assert.Contains("Duplicate fields are not allowed", session.Messages);
+            Assert.Contains(message, session.Messages);
             Assert.Equal(before, File.ReadAllBytes(session.DataFile("RTV.sys")));
         }
     }

@@ -73,11 +73,11 @@ namespace RiskTool.Tests
             + "DPAR1;DPAR2;DPAR3;DPAR4;DPAR5;CPAR1;CPAR2;CPAR3;CPAR4;CPAR5;Q1;E1;EXACT FLAG;IDENTICAL FLAG\n";
 
         /// <summary>Runs the project simulation button on a risk log; returns the session and the
-        /// average simulated project duration in days.</summary>
-        static Session SimulateLog(string log, out double duration)
+        /// average simulated project duration in days (NaN where none ran).</summary>
+        static Session SimulateLog(string log, out double duration, string project = Project)
         {
             Session session = new Session();
-            session.Start(session.ProjectFile(Project));
+            session.Start(session.ProjectFile(project));
             string path = Path.Combine(session.Folder, "Output.csv");
             File.WriteAllText(path, LogHeader + log);
             session.Answer = form =>
@@ -86,8 +86,10 @@ namespace RiskTool.Tests
                 if (form is ZGraph1) { Session.Field<Button>(form, "Bttn0").PerformClick(); return true; }
                 return false;
             };
+            System.Reflection.PropertyInfo runs = typeof(ThisAddIn).Assembly.GetType("RiskTool.GC").GetProperty("ma_dur_proj");
+            runs.SetValue(null, null);
             session.Button("Project Simulation").Execute();
-            duration = ((double[])typeof(ThisAddIn).Assembly.GetType("RiskTool.GC").GetProperty("ma_dur_proj").GetValue(null)).Average();
+            duration = ((double[])runs.GetValue(null))?.Average() ?? double.NaN;
             return session;
         }
 
@@ -116,6 +118,34 @@ namespace RiskTool.Tests
             Assert.Equal(6.0, duration);
             for (int id = 1; id <= 4; id++)
                 Assert.Equal(0.0, session.Task(id).Number4);
+        }
+
+        [Fact]
+        public void TaskLinkedOnlyByItsFinishStartsWithTheProject()
+        {
+            // A (2 days) -FF-> B (1 day) -SS, one elapsed day-> C (3 days): B starts on Monday
+            // with the project, C on Tuesday, and C ends on Thursday, as planned.
+            double duration;
+            Session session = SimulateLog("", out duration,
+                "<Task UniqueID=\"1\" Name=\"A\" Start=\"2027-01-04T08:00:00\" Duration=\"960\" Number1=\"1\" />"
+                + "<Task UniqueID=\"2\" Name=\"B\" Start=\"2027-01-05T08:00:00\" Duration=\"480\" Number1=\"1\" />"
+                + "<Task UniqueID=\"3\" Name=\"C\" Start=\"2027-01-06T08:00:00\" Duration=\"1440\" Number1=\"1\" />"
+                + "<Link From=\"1\" To=\"2\" Type=\"pjFinishToFinish\" />"
+                + "<Link From=\"2\" To=\"3\" Type=\"pjStartToStart\" Lag=\"1440\" LagUnit=\"pjElapsedDay\" />");
+
+            Assert.Equal(4.0, duration);
+            Assert.Equal(0.0, session.Task(3).Number6);
+        }
+
+        [Fact]
+        public void NegativeActivityGroupIsReportedAndSimulatesNothing()
+        {
+            double duration;
+            Session session = SimulateLog("", out duration, Project.Replace("Duration=\"480\" Number1=\"1\"", "Duration=\"480\" Number1=\"-1\""));
+
+            Assert.Contains("All activities should be given an activity group number", session.Messages);
+            Assert.Equal(double.NaN, duration);
+            Assert.Equal(0.0, session.Task(1).Number3);
         }
 
         [Fact]

@@ -681,12 +681,12 @@ namespace RiskTool {
     /// Closes the dialog without changing GC or writing the file.
     /// </summary>
     private void Bttn1_Click(object sender, System.EventArgs e) {
-      this.DialogResult = System.Windows.Forms.DialogResult.OK;
+      this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
       }
 
     /// <summary>
-    /// Validates all 21 boxes, sets the penalty flag, checks that custom field numbers are unique
-    /// within each group, then saves. Every failure shows its own message box, so several messages
+    /// Validates all 21 boxes, checks that custom field numbers are unique within each group, then
+    /// saves them with the penalty flag. Every failure shows its own message box, so several messages
     /// can appear in one click.
     /// </summary>
     private void Bttn0_Click(object sender, System.EventArgs e) {
@@ -734,10 +734,13 @@ namespace RiskTool {
             }
           }
         if(lv_test) {
-          // A long digit string such as "3000000000" passes here as a double. It later makes
-          // Convert.ToInt32 throw OverflowException, because it is above 2147483647.
+          // A long digit string such as "3000000000" is refused, because the save below converts
+          // each value with Convert.ToInt32, which stops at 2147483647.
           lsv_temp2 = Convert.ToDouble(lsv_temp);
-          if(lsv_temp2 >= 0) {
+          if(lsv_temp2 > Int32.MaxValue) {
+            MessageBox.Show("Input too large");
+            lv_test2 = false;
+            } else if(lsv_temp2 >= 0) {
             lsv_textboxV[lv_j] = lsv_temp2;
             } else {
             MessageBox.Show("Input should be non-negative");
@@ -756,10 +759,6 @@ namespace RiskTool {
         if(lv_test2 && Convert.ToInt32(lsv_textbox[20]) <= 0) {
           MessageBox.Show("Warning: penalty formula enabled yet no Appraisal Sum (AS) is specified.");
           }
-        // The flag is stored in GC at this point, even if a later check stops the save.
-        GC.mv_penalty_formula = 1;
-        } else {
-        GC.mv_penalty_formula = 0;
         }
       
       // Custom fields must be unique (to assure used in .csv file)
@@ -835,6 +834,7 @@ namespace RiskTool {
         GC.mv_custdurationfield_CURRENT_INTERNAL_BUFFER = Convert.ToInt32(lsv_textbox[18]);
         GC.mv_custflagfield_RAILWAY = Convert.ToInt32(lsv_textbox[19]);
         GC.mv_appraisal_sum = Convert.ToInt32(lsv_textbox[20]);
+        GC.mv_penalty_formula = ChckBX0.Checked ? 1 : 0;
 
         // Rewrite all system variables to file RTV.sys
         lsv_temp = GC.ms_install_dir; lsv_temp += "RTV.sys";

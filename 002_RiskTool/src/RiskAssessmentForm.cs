@@ -1960,8 +1960,8 @@ namespace RiskTool
         }
 
         /// <summary>
-        /// Weather delay takes no values, so this only closes the pass. Unlike S3 Next, it neither
-        /// calls RecordCurrentRisk nor autosaves when the risk completes.
+        /// Weather delay takes no values, so this only closes the pass. When the risk completes, it
+        /// records the risk's passes as S3 Next does, but does not autosave.
         /// </summary>
         private void Btn0G1S2_Click(Object sender, System.EventArgs e)
         {
@@ -1985,6 +1985,7 @@ namespace RiskTool
                 } // if one or more AG are reset: remaining AGs are a unique set 
                 if (bloop_next)
                 {
+                    RecordCurrentRisk();
                     lv_current_risk++;
                     if (lv_current_risk == lv_nrr)
                     {
@@ -2547,7 +2548,7 @@ namespace RiskTool
                 }
 
                 lv_temp = myReader.ReadLine();
-                for (lv_i = 0; lv_i < lv_current_risk; lv_i++)
+                for (lv_i = 0; lv_allow_next && lv_i < lv_current_risk; lv_i++)
                 {
                     for (lv_j = 0; lv_j < lv_nrAG; lv_j++)
                     {
@@ -2562,7 +2563,12 @@ namespace RiskTool
 
                     }
                 }
-                if (lv_allow_next)
+                // An autosave made after the last risk holds every risk, so the table is written.
+                if (lv_allow_next && lv_current_risk == lv_nrr)
+                {
+                    OutputWriter();
+                }
+                else if (lv_allow_next)
                 {
 
                     RchTxtBx0G0S0.Text = "Risk Name: ";

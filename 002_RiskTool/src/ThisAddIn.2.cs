@@ -466,10 +466,10 @@ namespace RiskTool
                                 {
                                     la_end_time_earl[j] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[j], 60.0 * Convert.ToDouble(((Project)Application.ActiveProject).HoursPerDay) * ldv_a_d, lv_tsk_cld));
 
-                                    // Subtracting one minute and adding it back moves the start
+                                    // Adding one minute and subtracting it again moves the start
                                     // forward onto the next working moment.
-                                    la_start_time_earl[j] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[j], 1, lv_tsk_cld));
                                     la_start_time_earl[j] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[j], 1, lv_tsk_cld));
+                                    la_start_time_earl[j] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[j], 1, lv_tsk_cld));
                                 }
 
                             }

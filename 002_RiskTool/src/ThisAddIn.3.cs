@@ -497,9 +497,9 @@ namespace RiskTool
                                     la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
                                         ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                     la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
-                                    la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
                                         ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                    la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
+                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                 }
                             }
 

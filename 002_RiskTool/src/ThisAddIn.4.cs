@@ -343,7 +343,10 @@ namespace RiskTool
                     {
                         lv_temp = Convert.ToInt32(GetNumberField(tsk, GC.mv_custnrfield_AG));
                         if (lv_temp < 0)
+                        {
                             System.Windows.Forms.MessageBox.Show("All activities should be given an activity group number");
+                            return false;
+                        }
                     }
                     la_trans_a2AG[la_trans_t2a[la_trans_UID2t[tsk.UniqueID]]] = lv_temp;
                     lb_flag = true;

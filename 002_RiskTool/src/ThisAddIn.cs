@@ -174,11 +174,11 @@ namespace RiskTool
          OpenFileDialog myUserFileDialog = new OpenFileDialog();
          if (myUserFileDialog.ShowDialog() == DialogResult.OK)
          {
-             // Loops until the file can be read. The user must close the file while the message
-             // box is shown, or the loop never ends.
+             // Loops until the file can be read: the user closes the file while the message box is
+             // shown, or cancels.
              while (!RiskAssessmentForm.IsFileReadable(myUserFileDialog.FileName))
              {
-                 MessageBox.Show("File not readable: please close file");
+                 if (MessageBox.Show("File not readable: please close file", "", MessageBoxButtons.OKCancel) == DialogResult.Cancel) return;
              }
                  RiskAssessment(myUserFileDialog.FileName);
          }
@@ -211,6 +211,8 @@ namespace RiskTool
    // below. Adding or removing tasks in between would misalign the indexes.
    foreach (Task task in Application.ActiveProject.Tasks)
     {
+     // A blank task row comes as null and is passed over, here and below.
+     if (task == null) continue;
      // CURRENT_BUFFER is zeroed and EXTRA_BUFFER is stashed and zeroed. AddBuffers then only
      // closes existing buffer splits and adds no new gap, because its sum is 0.
      SetDurationField(task, GC.mv_custdurationfield_CURRENT_BUFFER, 0);
@@ -225,6 +227,7 @@ namespace RiskTool
    k = 0;
    foreach (Task task in Application.ActiveProject.Tasks)
     {
+      if (task == null) continue;
       // Puts back the EXTRA_BUFFER values that were stashed before the AddBuffers pass.
       SetDurationField(task, GC.mv_custdurationfield_EXTRA_BUFFER, arr_sbufs[k]);
       k = k + 1;
@@ -263,6 +266,7 @@ namespace RiskTool
    // the task.
    foreach (Task task1 in Application.ActiveProject.Tasks)
    {
+    if (task1 == null) continue;
     splitstart = DateTime.MinValue;
 
     splitend = false;

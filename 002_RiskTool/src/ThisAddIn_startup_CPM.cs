@@ -69,10 +69,10 @@ namespace RiskTool
                     ldv_lag_d = lm_td_lag[lv_pre_nr, lv_suc_nr];
                     ldv_lag_d2 = Math.Abs(ldv_lag_d);
 
-                    if (lm_td_type[/*FROM*/ lv_pre_nr, /*TO*/ lv_suc_nr] == 0) // finish-to-start (FS)
+                    if (lm_td_type[/*FROM*/ lv_pre_nr, /*TO*/ lv_suc_nr] == 0) // finish-to-finish (FF)
                     {
-                        // FS and SF candidates get la_defcon false, so they never take part in
-                        // choosing the earliest start below. Only FF, SS, project-level successors
+                        // FF and SF candidates get la_defcon false, so they never take part in
+                        // choosing the earliest start below. Only FS, SS, project-level successors
                         // and calendar-free predecessors are compared.
                         la_defcon[i1] = false;
                         // End-of-day tasks and milestones work in whole calendar days, so their
@@ -144,9 +144,9 @@ namespace RiskTool
                             }
                         }
                     }
-                    else if (lm_td_type[lv_pre_nr, lv_suc_nr] == 1) // finish-to-finish (FF)
+                    else if (lm_td_type[lv_pre_nr, lv_suc_nr] == 1) // finish-to-start (FS)
                     {
-                        // FF is handled here from the predecessor's finish, exactly like SS is
+                        // FS is handled here from the predecessor's finish, exactly like SS is
                         // from its start: the lagged date becomes the start and the duration is
                         // added to it.
                         la_defcon[i1] = true;
@@ -384,10 +384,10 @@ namespace RiskTool
                 else
                 {
                     la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
-                    // The subtract-then-add pair moves a start that lies on a non-working boundary
-                    // back onto working time.
-                    la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                    // The add-then-subtract pair moves a start that lies on a non-working boundary
+                    // forward onto working time.
                     la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                    la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
                 }
             }
             // ----------- handle constraints here ----
