@@ -686,8 +686,8 @@ namespace RiskTool {
 
     /// <summary>
     /// Validates all 21 boxes, checks that custom field numbers are unique within each group, then
-    /// saves them with the penalty flag. Every failure shows its own message box, so several messages
-    /// can appear in one click.
+    /// saves them with the penalty flag. Every failure shows its own message box, so several
+    /// messages can appear in one click.
     /// </summary>
     private void Bttn0_Click(object sender, System.EventArgs e) {
       string[] lsv_textbox;
