@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Office=Microsoft.Office.Core;
-using MSPDI=Microsoft.Office.Interop.MSProject;
+using MSProject = Microsoft.Office.Interop.MSProject;
 using ZedGraph;
 
 
@@ -59,20 +59,18 @@ namespace RiskTool
             pam_static[la_nra - 1] = 0;
             int lv_ID;
             int lv_act;
-            MSPDI.Task lm_tasks;
 
             // The static durations come from the baseline when the project has one, and from the
             // current durations otherwise. In both cases the task buffer is added afterwards.
             if (Convert.ToDouble(Application.ActiveProject.BaselineDuration) > 0)
             {
 
-                foreach (MSPDI.Task lm_tasks_loopVariable in Application.ActiveProject.Tasks)
+                foreach (MSProject.Task tsk in Application.ActiveProject.Tasks)
                 {
-                    lm_tasks = lm_tasks_loopVariable;
                     // Tasks are mapped from UniqueID to task index and then to activity index. An
                     // activity index of -1 marks a task that takes no part in the network, and
                     // such tasks are skipped.
-                    lv_ID = GC.ma_trans_UID2t[lm_tasks.UniqueID];
+                    lv_ID = GC.ma_trans_UID2t[tsk.UniqueID];
                     lv_act = GC.ma_trans_t2a[lv_ID];
                     if (lv_act > -1)
                     {
@@ -81,11 +79,11 @@ namespace RiskTool
                             // Durations from Project are in minutes. Working-day tasks divide by
                             // 60*HoursPerDay, so 4800 minutes at 8 h/day gives 10 days.
                             // Elapsed-day tasks divide by 60*24.
-                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.BaselineDuration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
+                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(tsk.BaselineDuration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
                         }
                         else
                         {
-                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.BaselineDuration) / (60 * 24));
+                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(tsk.BaselineDuration) / (60 * 24));
                         }
                         pam_static[lv_act] = pam_static[lv_act] + Convert.ToInt32(GC.ma_tsk_extra_buffer[lv_ID]);
                     }
@@ -93,20 +91,19 @@ namespace RiskTool
             }
             else
             {
-                foreach (MSPDI.Task lm_tasks_loopVariable in Application.ActiveProject.Tasks)
+                foreach (MSProject.Task tsk in Application.ActiveProject.Tasks)
                 {
-                    lm_tasks = lm_tasks_loopVariable;
-                    lv_ID = GC.ma_trans_UID2t[lm_tasks.UniqueID];
+                    lv_ID = GC.ma_trans_UID2t[tsk.UniqueID];
                     lv_act = GC.ma_trans_t2a[lv_ID];
                     if (lv_act > -1)
                     {
                         if (GC.ma_tsk_eday[lv_ID] == false)
                         {
-                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.Duration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
+                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(tsk.Duration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
                         }
                         else
                         {
-                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.Duration) / (60 * 24));
+                            pam_static[lv_act] = Convert.ToInt32(Convert.ToDouble(tsk.Duration) / (60 * 24));
                         }
 
                         pam_static[lv_act] = pam_static[lv_act] + Convert.ToInt32(GC.ma_tsk_extra_buffer[lv_ID]);
@@ -181,20 +178,19 @@ namespace RiskTool
                 pmmy_dif[e] = 0;
             }
 
-            foreach (MSPDI.Task lm_tasks_loopVariable in Application.ActiveProject.Tasks)
+            foreach (MSProject.Task tsk in Application.ActiveProject.Tasks)
             {
-                lm_tasks = lm_tasks_loopVariable;
-                lv_ID = GC.ma_trans_UID2t[lm_tasks.UniqueID];
+                lv_ID = GC.ma_trans_UID2t[tsk.UniqueID];
                 lv_act = GC.ma_trans_t2a[lv_ID];
                 if (lv_act > -1)
                 {
                     if (GC.ma_tsk_eday[lv_ID] == false)
                     {
-                        lm_myduration[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.Duration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
+                        lm_myduration[lv_act] = Convert.ToInt32(Convert.ToDouble(tsk.Duration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
                     }
                     else
                     {
-                        lm_myduration[lv_act] = Convert.ToInt32(Convert.ToDouble(lm_tasks.Duration) / (60 * 24));
+                        lm_myduration[lv_act] = Convert.ToInt32(Convert.ToDouble(tsk.Duration) / (60 * 24));
                     }
                 }
             }
@@ -380,19 +376,18 @@ namespace RiskTool
             }
 
 
-            foreach (MSPDI.Task lm_tasks_loopVariable in Application.ActiveProject.Tasks)
+            foreach (MSProject.Task tsk in Application.ActiveProject.Tasks)
             {
-                lm_tasks = lm_tasks_loopVariable;
-                lv_ID = GC.ma_trans_UID2t[lm_tasks.UniqueID];
+                lv_ID = GC.ma_trans_UID2t[tsk.UniqueID];
                 lv_act = GC.ma_trans_t2a[lv_ID];
                 // The penalty field is written for every task, summary tasks included, because
                 // la_pen is indexed by task. Allocated cost and CDC are written only to tasks that
                 // map to an activity.
-                SetCostField(lm_tasks, GC.mv_custcostfield_EPC, la_pen[lv_ID]);
+                SetCostField(tsk, GC.mv_custcostfield_EPC, la_pen[lv_ID]);
                 if (lv_act > -1)
                 {
-                    SetCostField(lm_tasks, GC.mv_custcostfield_ABC, pav_vce[lv_act]);
-                    SetNumberField(lm_tasks, GC.mv_custnrfield_CDC, pav_expval[lv_act]);
+                    SetCostField(tsk, GC.mv_custcostfield_ABC, pav_vce[lv_act]);
+                    SetNumberField(tsk, GC.mv_custnrfield_CDC, pav_expval[lv_act]);
                 }
             }
         }

@@ -5,7 +5,6 @@ namespace RiskTool
     using System.IO;
     using Microsoft.Office.Interop.MSProject;
     using System.Windows.Forms;
-    using Microsoft.Office.Interop.MSProject;
     using MSProject = Microsoft.Office.Interop.MSProject;
 
 
@@ -43,7 +42,7 @@ namespace RiskTool
 
                 StreamReader streamReader = new StreamReader(openFileDialog1.FileName, true);
 
-                string lv_filepath = openFileDialog1.FileName.ToString();
+                string lv_filepath = openFileDialog1.FileName;
 
                 lv_filepath = lv_filepath.Substring(0, lv_filepath.Length - openFileDialog1.SafeFileName.Length);
                 GC.ms_targetdir = lv_filepath;
@@ -431,45 +430,45 @@ namespace RiskTool
         private double GetNumberField(Task tsk, int lv_custnrfield)
         {
             if (lv_custnrfield == 1)
-            { if (tsk.Number1.GetType() == (new double()).GetType()) { return (double)tsk.Number1; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number1.GetType() == typeof(double)) { return (double)tsk.Number1; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 2)
-            { if (tsk.Number2.GetType() == (new double()).GetType()) { return (double)tsk.Number2; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number2.GetType() == typeof(double)) { return (double)tsk.Number2; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 3)
-            { if (tsk.Number3.GetType() == (new double()).GetType()) { return (double)tsk.Number3; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number3.GetType() == typeof(double)) { return (double)tsk.Number3; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 4)
-            { if (tsk.Number4.GetType() == (new double()).GetType()) { return (double)tsk.Number4; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number4.GetType() == typeof(double)) { return (double)tsk.Number4; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 5)
-            { if (tsk.Number5.GetType() == (new double()).GetType()) { return (double)tsk.Number5; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number5.GetType() == typeof(double)) { return (double)tsk.Number5; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 6)
-            { if (tsk.Number6.GetType() == (new double()).GetType()) { return (double)tsk.Number6; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number6.GetType() == typeof(double)) { return (double)tsk.Number6; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 7)
-            { if (tsk.Number7.GetType() == (new double()).GetType()) { return (double)tsk.Number7; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number7.GetType() == typeof(double)) { return (double)tsk.Number7; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 8)
-            { if (tsk.Number8.GetType() == (new double()).GetType()) { return (double)tsk.Number8; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number8.GetType() == typeof(double)) { return (double)tsk.Number8; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 9)
-            { if (tsk.Number9.GetType() == (new double()).GetType()) { return (double)tsk.Number9; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number9.GetType() == typeof(double)) { return (double)tsk.Number9; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 10)
-            { if (tsk.Number10.GetType() == (new double()).GetType()) { return (double)tsk.Number10; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number10.GetType() == typeof(double)) { return (double)tsk.Number10; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 11)
-            { if (tsk.Number11.GetType() == (new double()).GetType()) { return (double)tsk.Number11; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number11.GetType() == typeof(double)) { return (double)tsk.Number11; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 12)
-            { if (tsk.Number12.GetType() == (new double()).GetType()) { return (double)tsk.Number12; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number12.GetType() == typeof(double)) { return (double)tsk.Number12; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 13)
-            { if (tsk.Number13.GetType() == (new double()).GetType()) { return (double)tsk.Number13; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number13.GetType() == typeof(double)) { return (double)tsk.Number13; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 14)
-            { if (tsk.Number14.GetType() == (new double()).GetType()) { return (double)tsk.Number14; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number14.GetType() == typeof(double)) { return (double)tsk.Number14; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 15)
-            { if (tsk.Number15.GetType() == (new double()).GetType()) { return (double)tsk.Number15; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number15.GetType() == typeof(double)) { return (double)tsk.Number15; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 16)
-            { if (tsk.Number16.GetType() == (new double()).GetType()) { return (double)tsk.Number16; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number16.GetType() == typeof(double)) { return (double)tsk.Number16; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 17)
-            { if (tsk.Number17.GetType() == (new double()).GetType()) { return (double)tsk.Number17; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number17.GetType() == typeof(double)) { return (double)tsk.Number17; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 18)
-            { if (tsk.Number18.GetType() == (new double()).GetType()) { return (double)tsk.Number18; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number18.GetType() == typeof(double)) { return (double)tsk.Number18; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 19)
-            { if (tsk.Number19.GetType() == (new double()).GetType()) { return (double)tsk.Number19; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number19.GetType() == typeof(double)) { return (double)tsk.Number19; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else if (lv_custnrfield == 20)
-            { if (tsk.Number20.GetType() == (new double()).GetType()) { return (double)tsk.Number20; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
+            { if (tsk.Number20.GetType() == typeof(double)) { return (double)tsk.Number20; } else { MessageBox.Show("Error in GetNumberField"); return -1; } }
             else
             {
                 MessageBox.Show("Error in GetNumberField");
@@ -480,45 +479,45 @@ namespace RiskTool
         private bool GetFlagField(Task tsk, int lv_custnrfield)
         {
             if (lv_custnrfield == 1)
-            { if (tsk.Flag1.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag1; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag1.GetType() == typeof(bool)) { return (bool)tsk.Flag1; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 2)
-            { if (tsk.Flag2.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag2; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag2.GetType() == typeof(bool)) { return (bool)tsk.Flag2; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 3)
-            { if (tsk.Flag3.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag3; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag3.GetType() == typeof(bool)) { return (bool)tsk.Flag3; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 4)
-            { if (tsk.Flag4.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag4; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag4.GetType() == typeof(bool)) { return (bool)tsk.Flag4; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 5)
-            { if (tsk.Flag5.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag5; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag5.GetType() == typeof(bool)) { return (bool)tsk.Flag5; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 6)
-            { if (tsk.Flag6.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag6; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag6.GetType() == typeof(bool)) { return (bool)tsk.Flag6; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 7)
-            { if (tsk.Flag7.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag7; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag7.GetType() == typeof(bool)) { return (bool)tsk.Flag7; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 8)
-            { if (tsk.Flag8.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag8; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag8.GetType() == typeof(bool)) { return (bool)tsk.Flag8; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 9)
-            { if (tsk.Flag9.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag9; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag9.GetType() == typeof(bool)) { return (bool)tsk.Flag9; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 10)
-            { if (tsk.Flag10.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag10; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag10.GetType() == typeof(bool)) { return (bool)tsk.Flag10; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 11)
-            { if (tsk.Flag11.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag11; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag11.GetType() == typeof(bool)) { return (bool)tsk.Flag11; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 12)
-            { if (tsk.Flag12.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag12; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag12.GetType() == typeof(bool)) { return (bool)tsk.Flag12; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 13)
-            { if (tsk.Flag13.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag13; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag13.GetType() == typeof(bool)) { return (bool)tsk.Flag13; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 14)
-            { if (tsk.Flag14.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag14; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag14.GetType() == typeof(bool)) { return (bool)tsk.Flag14; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 15)
-            { if (tsk.Flag15.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag15; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag15.GetType() == typeof(bool)) { return (bool)tsk.Flag15; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 16)
-            { if (tsk.Flag16.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag16; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag16.GetType() == typeof(bool)) { return (bool)tsk.Flag16; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 17)
-            { if (tsk.Flag17.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag17; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag17.GetType() == typeof(bool)) { return (bool)tsk.Flag17; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 18)
-            { if (tsk.Flag18.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag18; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag18.GetType() == typeof(bool)) { return (bool)tsk.Flag18; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 19)
-            { if (tsk.Flag19.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag19; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag19.GetType() == typeof(bool)) { return (bool)tsk.Flag19; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else if (lv_custnrfield == 20)
-            { if (tsk.Flag20.GetType() == (new bool()).GetType()) { return (bool)tsk.Flag20; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
+            { if (tsk.Flag20.GetType() == typeof(bool)) { return (bool)tsk.Flag20; } else { MessageBox.Show("Error in GetFlagField"); return false; } }
             else
             {
                 MessageBox.Show("Error in GetFlagField");
@@ -529,25 +528,25 @@ namespace RiskTool
         private int GetDurationField(Task tsk, int lv_custnrfield)
         {
             if (lv_custnrfield == 1)
-            { if (tsk.Duration1.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration1); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration1.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration1); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 2)
-            { if (tsk.Duration2.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration2); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration2.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration2); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 3)
-            { if (tsk.Duration3.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration3); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration3.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration3); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 4)
-            { if (tsk.Duration4.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration4); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration4.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration4); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 5)
-            { if (tsk.Duration5.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration5); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration5.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration5); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 6)
-            { if (tsk.Duration6.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration6); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration6.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration6); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 7)
-            { if (tsk.Duration7.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration7); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration7.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration7); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 8)
-            { if (tsk.Duration8.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration8); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration8.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration8); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 9)
-            { if (tsk.Duration9.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration9); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration9.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration9); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else if (lv_custnrfield == 10)
-            { if (tsk.Duration10.GetType() == (new int()).GetType()) { return Convert.ToInt32(tsk.Duration10); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
+            { if (tsk.Duration10.GetType() == typeof(int)) { return Convert.ToInt32(tsk.Duration10); } else { MessageBox.Show("Error in GetDurationField"); return -1; } }
             else
             {
                 MessageBox.Show("Error in GetDurationField");
@@ -558,25 +557,25 @@ namespace RiskTool
         private double GetCostField(Task tsk, int lv_custnrfield)
         {
             if (lv_custnrfield == 1)
-            { if (tsk.Cost1.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost1); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost1.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost1); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 2)
-            { if (tsk.Cost2.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost2); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost2.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost2); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 3)
-            { if (tsk.Cost3.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost3); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost3.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost3); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 4)
-            { if (tsk.Cost4.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost4); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost4.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost4); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 5)
-            { if (tsk.Cost5.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost5); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost5.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost5); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 6)
-            { if (tsk.Cost6.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost6); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost6.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost6); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 7)
-            { if (tsk.Cost7.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost7); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost7.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost7); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 8)
-            { if (tsk.Cost8.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost8); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost8.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost8); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 9)
-            { if (tsk.Cost9.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost9); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost9.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost9); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else if (lv_custnrfield == 10)
-            { if (tsk.Cost10.GetType() == (new double()).GetType()) { return Convert.ToDouble(tsk.Cost10); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
+            { if (tsk.Cost10.GetType() == typeof(double)) { return Convert.ToDouble(tsk.Cost10); } else { MessageBox.Show("Error in GetCostField"); return -1; } }
             else
             {
                 MessageBox.Show("Error in GetCostField");

@@ -18,9 +18,9 @@ namespace RiskTool
         {
 			// Initialize variables
 			DateTime min_dur = DateTime.MinValue.AddMinutes(1);
-			GC.mv_nrt = ((_MSProject)Application).ActiveProject.Tasks.Count;
-			GC.mdv_proj_start = Convert.ToDateTime(((_MSProject)Application).ActiveProject.Start);
-			GC.mdv_proj_end = Convert.ToDateTime(((_MSProject)Application).ActiveProject.Finish);
+			GC.mv_nrt = Application.ActiveProject.Tasks.Count;
+			GC.mdv_proj_start = Convert.ToDateTime(Application.ActiveProject.Start);
+			GC.mdv_proj_end = Convert.ToDateTime(Application.ActiveProject.Finish);
 
 			DateTime[] tsk_deadline = new DateTime[GC.mv_nrt];
 			Boolean[] tsk_did_td = new Boolean[GC.mv_nrt];
@@ -35,12 +35,12 @@ namespace RiskTool
 			GC.mv_nrd = 0;
 
 			int my_tsk = 0;
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				tsk_name[my_tsk] = tsk.Name;
 				tsk_start[my_tsk] = Convert.ToDateTime(tsk.Start);
 				tsk_end[my_tsk] = Convert.ToDateTime(tsk.Finish);
-				if (((Object)tsk.Deadline).GetType() == typeof(System.DateTime))
+				if (tsk.Deadline.GetType() == typeof(System.DateTime))
 				{
 					tsk_deadline[my_tsk] = Convert.ToDateTime(tsk.Deadline);
 					tsk_did_td[my_tsk] = true;
@@ -53,14 +53,14 @@ namespace RiskTool
 				// Duration of the task in days
 				if (tsk.Start.Equals(tsk.Finish))
 				{
-					tsk_cal[my_tsk] = ((_MSProject)Application).ActiveProject.Calendar;
+					tsk_cal[my_tsk] = Application.ActiveProject.Calendar;
 					tsk_dur[my_tsk] = 0;
 					tsk_eday[my_tsk] = false;
 				}
 				else
 				{
 					Boolean did_breakout = false;
-					foreach (Microsoft.Office.Interop.MSProject.Calendar cal in ((_MSProject)Application).ActiveProject.BaseCalendars)
+					foreach (Microsoft.Office.Interop.MSProject.Calendar cal in Application.ActiveProject.BaseCalendars)
 					{
 						if (cal.Guid.Equals(tsk.CalendarGuid))
 						{
@@ -68,7 +68,7 @@ namespace RiskTool
 							// DateDifference gives working minutes on the task calendar. Dividing
 							// by 60 times HoursPerDay gives workdays, so 960 minutes at 8 hours
 							// per day is 2 days.
-							tsk_dur[my_tsk] = Convert.ToDouble(((_MSProject)Application).DateDifference(tsk.Start, tsk.Finish, cal)) / (60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));
+							tsk_dur[my_tsk] = Convert.ToDouble(Application.DateDifference(tsk.Start, tsk.Finish, cal)) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
 							did_breakout = true;
 						}
 					}
@@ -79,20 +79,20 @@ namespace RiskTool
 						// example, a duration of 2880 minutes gives 2 elapsed days.
 						if (Math.Abs((Convert.ToDateTime(tsk.Finish).Ticks - Convert.ToDateTime(tsk.Start).AddMinutes(Convert.ToDouble(tsk.Duration)).Ticks)) <= min_dur.Ticks)
 						{
-							tsk_cal[my_tsk] = ((_MSProject)Application).ActiveProject.Calendar;
+							tsk_cal[my_tsk] = Application.ActiveProject.Calendar;
 							tsk_dur[my_tsk] = Convert.ToDouble(tsk.Duration) / 1440;
 							tsk_eday[my_tsk] = true;
 						}
 						else
 						{
-							tsk_cal[my_tsk] = ((_MSProject)Application).ActiveProject.Calendar;
-							tsk_dur[my_tsk] = Convert.ToDouble(((_MSProject)Application).DateDifference(tsk.Start, tsk.Finish, ((_MSProject)Application).ActiveProject.Calendar)) / (60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));
+							tsk_cal[my_tsk] = Application.ActiveProject.Calendar;
+							tsk_dur[my_tsk] = Convert.ToDouble(Application.DateDifference(tsk.Start, tsk.Finish, Application.ActiveProject.Calendar)) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
 							tsk_eday[my_tsk] = false;
 						}
 					}
 				}
 				// Constrain type
-				if (((Object)tsk.ConstraintType).GetType() == typeof(System.Int16))           
+				if (tsk.ConstraintType.GetType() == typeof(System.Int16))           
 				{
 					// When ConstraintType is not an Int16, the array slot keeps its default of 0,
 					// which is what the message reports.
@@ -106,7 +106,7 @@ namespace RiskTool
 					MessageBox.Show(message_cdate);
 				}
 				// Constrain date
-				if (((Object)tsk.ConstraintDate).GetType() == typeof(System.DateTime))            
+				if (tsk.ConstraintDate.GetType() == typeof(System.DateTime))            
 				{
 					tsk_cdate[my_tsk] = Convert.ToDateTime(tsk.ConstraintDate);
 				}
@@ -117,7 +117,7 @@ namespace RiskTool
 				my_tsk++;
 			}
 			int mx_tsk_uid = 0;
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				if (tsk.UniqueID > mx_tsk_uid) { mx_tsk_uid = tsk.UniqueID; }
 			}
@@ -135,11 +135,11 @@ namespace RiskTool
 			// Index of the task in the task list
 			int tsk_anr_in = 0;
 			// Go over all tasks.
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				// Index in id_tsk_uid = original index in Microsoft Project.
 				id_tsk_uid[tsk.UniqueID] = tsk_anr_in;
-				if (((Object)tsk.Start).GetType() == typeof(System.DateTime))
+				if (tsk.Start.GetType() == typeof(System.DateTime))
 				{
 					tsk_sysdate[tsk_anr_in] = System.Convert.ToDateTime(tsk.Start).Ticks;
 				}
@@ -186,7 +186,7 @@ namespace RiskTool
 			int mv_tmp1_int;
 			double mv_tmp1_double;
 			
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				if (GC.mv_custnrfield_AG < 1)
 				{
@@ -305,7 +305,7 @@ namespace RiskTool
 					{
 						// Duration fields are in minutes and are converted to workdays with the
 						// project HoursPerDay, the same way task durations are.
-						mv_tmp1_double = mv_tmp1_double / Convert.ToDouble(60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));	// Converts to days
+						mv_tmp1_double = mv_tmp1_double / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));	// Converts to days
 						if (tsk_anr[(id_tsk_uid[tsk.UniqueID])] > -1)
 						{
 							tsk_buffer[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
@@ -332,7 +332,7 @@ namespace RiskTool
 					mv_tmp1_double = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_CURRENT_BUFFER));
 					if (mv_tmp1_double >= 0)
 					{
-						mv_tmp1_double = mv_tmp1_double / Convert.ToDouble(60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));	// Converts to days
+						mv_tmp1_double = mv_tmp1_double / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));	// Converts to days
 						if (tsk_anr[id_tsk_uid[tsk.UniqueID]] > -1)
 						{
 							tsk_addedbuffer[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
@@ -370,7 +370,7 @@ namespace RiskTool
 			// new.
 			int countAG = 1; act_AG[0] = -1; act_AG[GC.mv_nra - 1] = -1;
 			Boolean doesNotExist;
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				if (tsk_sum_tsk[id_tsk] == -1)
 				{
@@ -411,7 +411,7 @@ namespace RiskTool
 			tsk_actdate = new double[GC.mv_nrt];
 
 			id_tsk = 0;
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				tsk_sysdate[id_tsk] = Convert.ToDateTime(tsk_start[(id_tsk_uid[tsk.UniqueID])]).Ticks;
 				tsk_actdate[id_tsk] = tsk_sysdate[id_tsk];
@@ -476,7 +476,7 @@ namespace RiskTool
 					md_tsk_rel_eday[i, j] = false;
 				}
 			}
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				// TaskDependencies lists a link on both of its tasks, so each link is seen twice.
 				// Writing true and the same values again is harmless.
@@ -499,7 +499,7 @@ namespace RiskTool
 						}
 						else
 						{
-							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));
+							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
 						}
 					}
 					else if (td.Type.Equals(PjTaskLinkType.pjFinishToStart))
@@ -512,7 +512,7 @@ namespace RiskTool
 						}
 						else
 						{
-							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));
+							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
 						}
 					}
 					else if (td.Type.Equals(PjTaskLinkType.pjStartToFinish))
@@ -525,7 +525,7 @@ namespace RiskTool
 						}
 						else
 						{
-							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));
+							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
 						}
 					}
 					else if (td.Type.Equals(PjTaskLinkType.pjStartToStart))
@@ -538,13 +538,13 @@ namespace RiskTool
 						}
 						else
 						{
-							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(((_MSProject)Application).ActiveProject.HoursPerDay));
+							md_tsk_rel_lag[(id_tsk_uid[td.From.UniqueID]), (id_tsk_uid[td.To.UniqueID])] = Convert.ToDouble(td.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
 						}
 					}
 				}
 			}
 			// Some validity checks in the data.
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				//If the current task is a sub-task of a parent summary task
 				if (tsk.Summary.Equals(false))
@@ -610,10 +610,10 @@ namespace RiskTool
 				as_fin[i] = tsk_end[id_tsk_anr[i]];
 				act_dur[i] = tsk_dur[id_tsk_anr[i]];
 			}
-			as_pass[0] = Convert.ToDateTime(((_MSProject)Application).ActiveProject.Start);
-			as_fin[0] = Convert.ToDateTime(((_MSProject)Application).ActiveProject.Start);
-			as_pass[GC.mv_nra - 1] = Convert.ToDateTime(((_MSProject)Application).ActiveProject.Finish);
-			as_fin[GC.mv_nra - 1] = Convert.ToDateTime(((_MSProject)Application).ActiveProject.Finish);
+			as_pass[0] = Convert.ToDateTime(Application.ActiveProject.Start);
+			as_fin[0] = Convert.ToDateTime(Application.ActiveProject.Start);
+			as_pass[GC.mv_nra - 1] = Convert.ToDateTime(Application.ActiveProject.Finish);
+			as_fin[GC.mv_nra - 1] = Convert.ToDateTime(Application.ActiveProject.Finish);
 			act_dur[0] = 0;
 			act_dur[GC.mv_nra - 1] = 0;
 			// Ask the successors.
@@ -720,7 +720,7 @@ namespace RiskTool
 				}
 			}
 			// How many resources there are.
-			GC.mv_nrrx = ((_MSProject)Application).ActiveProject.Resources.Count;
+			GC.mv_nrrx = Application.ActiveProject.Resources.Count;
 			double[,] m_tsk_rx_req;
 			double[] rx_ava;
 			int[] id_rx_uid;
@@ -737,7 +737,7 @@ namespace RiskTool
 				}
 				// Find the maximum UID of a resource.
 				int mx_rx_uid = 0;
-				foreach (Microsoft.Office.Interop.MSProject.Resource rx in ((_MSProject)Application).ActiveProject.Resources)
+				foreach (Microsoft.Office.Interop.MSProject.Resource rx in Application.ActiveProject.Resources)
 				{
 					if (mx_rx_uid < rx.UniqueID)
 					{
@@ -746,10 +746,10 @@ namespace RiskTool
 				}
 				id_rx_uid = new int[mx_rx_uid + 1];
 				int id_rx = 0;
-				foreach (Microsoft.Office.Interop.MSProject.Resource rx in ((_MSProject)Application).ActiveProject.Resources)
+				foreach (Microsoft.Office.Interop.MSProject.Resource rx in Application.ActiveProject.Resources)
 				{
 					id_rx_uid[rx.UniqueID] = id_rx;
-					if (((Object)rx.MaxUnits).GetType() == typeof(System.Double))
+					if (rx.MaxUnits.GetType() == typeof(System.Double))
 					{
 						rx_ava[id_rx] = System.Convert.ToDouble(rx.MaxUnits);
 					}
@@ -763,7 +763,7 @@ namespace RiskTool
 					}
 					foreach (Microsoft.Office.Interop.MSProject.Assignment Assgnmnt in rx.Assignments)
 					{
-						if (((Object)Assgnmnt.Units).GetType() == typeof(System.Double))
+						if (Assgnmnt.Units.GetType() == typeof(System.Double))
 						{
 							// UniqueID lookups only hold while resource and task UniqueIDs fit the
 							// arrays sized above. Those arrays are built in the same call.
@@ -818,7 +818,7 @@ namespace RiskTool
 				n_tsk_cld[i] = 0;
 			}
 			id_tsk = 0;
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				o_tsk_out_lev[id_tsk] = tsk.OutlineParent.OutlineLevel;
 				if (o_tsk_out_lev[id_tsk] > 0)
@@ -829,7 +829,7 @@ namespace RiskTool
 			}
 			// Fill the matrix.
 			id_tsk = 0;
-			foreach (Microsoft.Office.Interop.MSProject.Task tsk in ((_MSProject)Application).ActiveProject.Tasks)
+			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
 				int temp_int2 = id_tsk;
 				int level_temp = o_tsk_out_lev[id_tsk];

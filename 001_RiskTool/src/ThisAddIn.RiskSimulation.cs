@@ -252,14 +252,14 @@ namespace RiskTool
                                     {
                                         // The number of trials per sample is Poisson with mean 1 /
                                         // parameter 7, so parameter 7 must be nonzero.
-                                        lv_x = GetPoisson(Convert.ToDouble(1), 1 / GC.mm_PAR[i, j, 7]);
+                                        lv_x = GetPoisson(1, 1 / GC.mm_PAR[i, j, 7]);
                                         for (lv_n = 0; lv_n < lv_x; lv_n++)
                                         {
                                             lv_probability = RandomClass.NextDouble();
                                             double lv_tmp = 0;
                                             if (lv_r > lv_probability)
                                             {
-                                                lv_tmp = GetTriangular(Convert.ToDouble(GC.mm_PAR[i, j, 9]), Convert.ToDouble(GC.mm_PAR[i, j, 10]), Convert.ToDouble(GC.mm_PAR[i, j, 11]));
+                                                lv_tmp = GetTriangular(GC.mm_PAR[i, j, 9], GC.mm_PAR[i, j, 10], GC.mm_PAR[i, j, 11]);
                                             }
                                             if (GC.mm_IMP_ID[i, j] == 1)
                                             {
@@ -306,14 +306,14 @@ namespace RiskTool
                                     lv_r = 1 / lv_dur_sum;
                                     for (l_i = 0; l_i < GC.mv_max_nrs; l_i++)
                                     {
-                                        lv_x = GetPoisson(Convert.ToDouble(1), 1 / GC.mm_PAR[i, j, 7]);
+                                        lv_x = GetPoisson(1, 1 / GC.mm_PAR[i, j, 7]);
                                         for (lv_n = 0; lv_n < lv_x; lv_n++)
                                         {
                                             lv_probability = RandomClass.NextDouble();
                                             double lv_tmp = 0;
                                             if (lv_r > lv_probability)
                                             {
-                                                lv_tmp = GetTriangular(Convert.ToDouble(GC.mm_PAR[i, j, 9]), Convert.ToDouble(GC.mm_PAR[i, j, 10]), Convert.ToDouble(GC.mm_PAR[i, j, 11]));
+                                                lv_tmp = GetTriangular(GC.mm_PAR[i, j, 9], GC.mm_PAR[i, j, 10], GC.mm_PAR[i, j, 11]);
                                                 // Setting lv_n to lv_x ends the trials after the
                                                 // first hit, so at most one delay is drawn per
                                                 // sample and risk.
@@ -364,7 +364,7 @@ namespace RiskTool
 
 
                                         lv_r = la_act_durΔ[k, l_i] / lv_dur_sum;
-                                        lv_x = GetPoisson(Convert.ToDouble(1), 1 / GC.mm_PAR[i, j, 7]);
+                                        lv_x = GetPoisson(1, 1 / GC.mm_PAR[i, j, 7]);
                                         for (lv_n = 0; lv_n < lv_x; lv_n++)
                                         {
                                             lv_probability = RandomClass.NextDouble();
@@ -376,7 +376,7 @@ namespace RiskTool
                                             {
                                                 // Only the first hit scales the duration; every miss
                                                 // before it multiplies by 1.
-                                                lv_tmp = GetTriangular(Convert.ToDouble(GC.mm_PAR[i, j, 9]), Convert.ToDouble(GC.mm_PAR[i, j, 10]), (Convert.ToDouble(GC.mm_PAR[i, j, 11]) + Convert.ToDouble(GC.mm_PAR[i, j, 10])) / 2);
+                                                lv_tmp = GetTriangular(GC.mm_PAR[i, j, 9], GC.mm_PAR[i, j, 10], (GC.mm_PAR[i, j, 11] + GC.mm_PAR[i, j, 10]) / 2);
                                                 lv_n = lv_x;
                                             }
                                             la_act_durΔ[k, l_i] = la_act_durΔ[k, l_i] * (lv_tmp / 100);
@@ -410,10 +410,10 @@ namespace RiskTool
                                 {
                                     for (l_i = 0; l_i < GC.mv_max_nrs; l_i++)
                                     {
-                                        lv_x = GetPoisson(la_act_durΔ[k, l_i], Convert.ToDouble(GC.mm_PAR[i, j, 8]));
+                                        lv_x = GetPoisson(la_act_durΔ[k, l_i], GC.mm_PAR[i, j, 8]);
                                         for (lv_n = 0; lv_n < lv_x; lv_n++)
                                         {
-                                            double lv_tmp = GetTriangular(Convert.ToDouble(GC.mm_PAR[i, j, 9]), Convert.ToDouble(GC.mm_PAR[i, j, 10]), Convert.ToDouble(GC.mm_PAR[i, j, 11]));
+                                            double lv_tmp = GetTriangular(GC.mm_PAR[i, j, 9], GC.mm_PAR[i, j, 10], GC.mm_PAR[i, j, 11]);
                                             la_new_actΔ[k, l_i] += lv_tmp;
                                         }
                                     }

@@ -46,7 +46,7 @@ namespace RiskTool
 
                         if (ReadProjectData())
                         {
-                            foreach (Task pointTask in ((_IProjectDoc)((_MSProject)Application).ActiveProject).Tasks)
+                            foreach (Task pointTask in Application.ActiveProject.Tasks)
                             {
                                 // Project UniqueIDs are mapped to internal task indexes; every
                                 // task in the active project must have an entry in ma_trans_UID2t,
@@ -55,14 +55,14 @@ namespace RiskTool
                                 // The buffer is held in days; scaling by 60 × HoursPerDay turns it
                                 // into minutes, e.g. 1.5 days at 8 h/day gives 720 minutes,
                                 // truncated to an int.
-                                l_Buffer = Convert.ToInt32(GC.ma_tsk_extra_buffer[l_UIDev] * (60d * Convert.ToDouble(((_IProjectDoc)((_MSProject)Application).ActiveProject).HoursPerDay)));
+                                l_Buffer = Convert.ToInt32(GC.ma_tsk_extra_buffer[l_UIDev] * (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
                                 // The buffer is folded into the running added-buffer total, which
                                 // ReadProjectData holds in days and is turned into minutes first,
                                 // before the working buffer is zeroed, so repeated runs accumulate
                                 // rather than overwrite.
-                                GC.ma_tsk_current_buffer[l_UIDev] *= 60d * Convert.ToDouble(((_IProjectDoc)((_MSProject)Application).ActiveProject).HoursPerDay);
+                                GC.ma_tsk_current_buffer[l_UIDev] *= 60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay);
                                 GC.ma_tsk_current_buffer[l_UIDev] += l_Buffer;
-                                l_Buffer += Convert.ToInt32(((object)pointTask.Duration).ToString());
+                                l_Buffer += Convert.ToInt32(pointTask.Duration.ToString());
                                 GC.ma_tsk_extra_buffer[l_UIDev] = 0;
 
                                 // The buffer field is cleared and the accumulated added buffer
