@@ -400,17 +400,17 @@ namespace RiskTool
         {
             // Computes all (transitive) predecessors.
             int e;
-            int lv_negiter, lv_binidx;
-            for (lv_negiter = 0; lv_negiter < GC.ma_act_nrp[lv_cur_act]; lv_negiter++)
+            int lv_pos, lv_binidx;
+            for (lv_pos = 0; lv_pos < GC.ma_act_nrp[lv_cur_act]; lv_pos++)
             {
                 // The same word/bit split as in the caller: word = id / 15 and bit = id mod 15.
-                lv_binidx = Convert.ToInt32(Math.Floor(Convert.ToDouble(GC.mm_act_pre_ID[lv_cur_act, lv_negiter]) / Convert.ToDouble(lv_binnr)));
-                e = GC.mm_act_pre_ID[lv_cur_act, lv_negiter] - lv_binnr * lv_binidx;
+                lv_binidx = Convert.ToInt32(Math.Floor(Convert.ToDouble(GC.mm_act_pre_ID[lv_cur_act, lv_pos]) / Convert.ToDouble(lv_binnr)));
+                e = GC.mm_act_pre_ID[lv_cur_act, lv_pos] - lv_binnr * lv_binidx;
                 lm_bin_pre[lv_main_act, lv_binidx] = lm_bin_pre[lv_main_act, lv_binidx] | la_bin[e];
                 // The recursion has no visited check, so a predecessor reached along several paths
                 // is walked again each time. The result is unchanged because OR is idempotent, but
                 // the running time grows with the number of paths.
-                f_rec_pre(lm_bin_pre, la_bin, lv_main_act, GC.mm_act_pre_ID[lv_cur_act, lv_negiter], lv_binnr);
+                f_rec_pre(lm_bin_pre, la_bin, lv_main_act, GC.mm_act_pre_ID[lv_cur_act, lv_pos], lv_binnr);
             }
         }
 
@@ -418,14 +418,14 @@ namespace RiskTool
         {
             // Computes all (transitive) successors.
             int e;
-            int lv_negiter, lv_binidx;
-            for (lv_negiter = 0; lv_negiter < GC.ma_act_nrs[lv_cur_act]; lv_negiter++)
+            int lv_pos, lv_binidx;
+            for (lv_pos = 0; lv_pos < GC.ma_act_nrs[lv_cur_act]; lv_pos++)
             {
                 // Mirror of f_rec_pre over the successor lists, using the same 15-bit packing.
-                lv_binidx = Convert.ToInt32(Math.Floor(Convert.ToDouble(GC.mm_act_suc_ID[lv_cur_act, lv_negiter]) / Convert.ToDouble(lv_binnr)));
-                e = GC.mm_act_suc_ID[lv_cur_act, lv_negiter] - lv_binnr * lv_binidx;
+                lv_binidx = Convert.ToInt32(Math.Floor(Convert.ToDouble(GC.mm_act_suc_ID[lv_cur_act, lv_pos]) / Convert.ToDouble(lv_binnr)));
+                e = GC.mm_act_suc_ID[lv_cur_act, lv_pos] - lv_binnr * lv_binidx;
                 lm_bin_suc[lv_main_act, lv_binidx] = lm_bin_suc[lv_main_act, lv_binidx] | la_bin[e];
-                f_rec_suc(lm_bin_suc, la_bin, lv_main_act, GC.mm_act_suc_ID[lv_cur_act, lv_negiter], lv_binnr);
+                f_rec_suc(lm_bin_suc, la_bin, lv_main_act, GC.mm_act_suc_ID[lv_cur_act, lv_pos], lv_binnr);
             }
         }
     }

@@ -11,7 +11,7 @@ namespace RiskTool
 
     public partial class ThisAddIn
     {
-        #region input and output to DB
+        #region input and output files
 
         private bool InputReader()
         {
@@ -354,8 +354,8 @@ namespace RiskTool
 
             do
             {
-                lv_temp = lv_temp + ((Math.Pow(2.718281828459045, (-lv_dur * (1 / lv_MTTF))))
-                    * (Math.Pow((lv_dur * (1 / lv_MTTF)), lv_i)) / (GetFaculty(lv_i)));
+                lv_temp = lv_temp + ((Math.Pow(Math.E, (-lv_dur * (1 / lv_MTTF))))
+                    * (Math.Pow((lv_dur * (1 / lv_MTTF)), lv_i)) / (GetFactorial(lv_i)));
                 lv_i += 1;
 
             }
@@ -412,7 +412,7 @@ namespace RiskTool
 
         }
 
-        private double GetFaculty(int lv_fact)
+        private double GetFactorial(int lv_fact)
         {
             double[] facts = new double[21];
 

@@ -183,8 +183,8 @@ namespace RiskTool
 			double[] tsk_buffer = new double[GC.mv_nrt];
 			double[] tsk_addedbuffer = new double[GC.mv_nrt];
 			GC.mv_max_AG = 0;
-			int mv_tmp1_int;
-			double mv_tmp1_double;
+			int lv_AG_nr;
+			double lv_field_value;
 			
 			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
@@ -194,10 +194,10 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_int = Convert.ToInt32(GetNumberField(tsk, GC.mv_custnrfield_AG));
-					if (mv_tmp1_int > GC.mv_max_AG)
+					lv_AG_nr = Convert.ToInt32(GetNumberField(tsk, GC.mv_custnrfield_AG));
+					if (lv_AG_nr > GC.mv_max_AG)
 					{
-						GC.mv_max_AG = mv_tmp1_int;
+						GC.mv_max_AG = lv_AG_nr;
 					}
 				}
 				if (GC.mv_custcostfield_FP < 1 || GC.mv_demo)
@@ -206,10 +206,10 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_FP));
-					if (mv_tmp1_double >= 0)
+					lv_field_value = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_FP));
+					if (lv_field_value >= 0)
 					{
-						tsk_pen_fixed[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
+						tsk_pen_fixed[id_tsk_uid[tsk.UniqueID]] = lv_field_value;
 					}
 					else
 					{
@@ -222,10 +222,10 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_VP));
-					if (mv_tmp1_double >= 0)
+					lv_field_value = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_VP));
+					if (lv_field_value >= 0)
 					{
-						tsk_pen_var[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
+						tsk_pen_var[id_tsk_uid[tsk.UniqueID]] = lv_field_value;
 					}
 					else
 					{
@@ -238,10 +238,10 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_ADDC));
-					if (mv_tmp1_double >= 0)
+					lv_field_value = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_ADDC));
+					if (lv_field_value >= 0)
 					{
-						tsk_ac_ADDC[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
+						tsk_ac_ADDC[id_tsk_uid[tsk.UniqueID]] = lv_field_value;
 					}
 					else
 					{
@@ -254,10 +254,10 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_IDDC));
-					if (mv_tmp1_double >= 0)
+					lv_field_value = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_IDDC));
+					if (lv_field_value >= 0)
 					{
-						tsk_ac_IDDC[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
+						tsk_ac_IDDC[id_tsk_uid[tsk.UniqueID]] = lv_field_value;
 					}
 					else
 					{
@@ -270,10 +270,10 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_RC));
-					if (mv_tmp1_double >= 0)
+					lv_field_value = Convert.ToDouble(GetCostField(tsk, GC.mv_custcostfield_RC));
+					if (lv_field_value >= 0)
 					{
-						if (mv_tmp1_double == 0)
+						if (lv_field_value == 0)
 						{
 							tsk_ac_RC[id_tsk_uid[tsk.UniqueID]] = 0;
 						}
@@ -285,7 +285,7 @@ namespace RiskTool
 							}
 							else
 							{
-								tsk_ac_RC[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
+								tsk_ac_RC[id_tsk_uid[tsk.UniqueID]] = lv_field_value;
 							}
 						}
 					}
@@ -300,19 +300,19 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_EXTRA_BUFFER));
-					if (mv_tmp1_double >= 0)
+					lv_field_value = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_EXTRA_BUFFER));
+					if (lv_field_value >= 0)
 					{
 						// Duration fields are in minutes and are converted to workdays with the
 						// project HoursPerDay, the same way task durations are.
-						mv_tmp1_double = mv_tmp1_double / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));	// Converts to days
+						lv_field_value = lv_field_value / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));	// Converts to days
 						if (tsk_anr[(id_tsk_uid[tsk.UniqueID])] > -1)
 						{
-							tsk_buffer[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
+							tsk_buffer[id_tsk_uid[tsk.UniqueID]] = lv_field_value;
 						}
 						else
 						{
-							if (mv_tmp1_double > 0)
+							if (lv_field_value > 0)
 							{
 								MessageBox.Show("Warning: buffer assigned to summary task. Buffer ignored.");
 							}
@@ -329,17 +329,17 @@ namespace RiskTool
 				}
 				else
 				{
-					mv_tmp1_double = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_CURRENT_BUFFER));
-					if (mv_tmp1_double >= 0)
+					lv_field_value = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_CURRENT_BUFFER));
+					if (lv_field_value >= 0)
 					{
-						mv_tmp1_double = mv_tmp1_double / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));	// Converts to days
+						lv_field_value = lv_field_value / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));	// Converts to days
 						if (tsk_anr[id_tsk_uid[tsk.UniqueID]] > -1)
 						{
-							tsk_addedbuffer[id_tsk_uid[tsk.UniqueID]] = mv_tmp1_double;
+							tsk_addedbuffer[id_tsk_uid[tsk.UniqueID]] = lv_field_value;
 						}
 						else
 						{
-							if (mv_tmp1_double > 0)
+							if (lv_field_value > 0)
 							{
 								MessageBox.Show("Warning: added buffer assigned to summary task. Buffer ignored.");
 							}
@@ -831,7 +831,7 @@ namespace RiskTool
 			id_tsk = 0;
 			foreach (Microsoft.Office.Interop.MSProject.Task tsk in Application.ActiveProject.Tasks)
 			{
-				int temp_int2 = id_tsk;
+				int lv_ancestor = id_tsk;
 				int level_temp = o_tsk_out_lev[id_tsk];
 				int i;
 				// Each task is added to its own member list and then to each ancestor's list,
@@ -839,9 +839,9 @@ namespace RiskTool
 				// because o_tsk_par_uid is used only when the level is above 0.
 				for (i = level_temp; i >= 0; i--)
 				{
-					m_tsk_cld[temp_int2, n_tsk_cld[temp_int2]] = id_tsk;
-					n_tsk_cld[temp_int2]++;
-					temp_int2 = o_tsk_par_uid[temp_int2];
+					m_tsk_cld[lv_ancestor, n_tsk_cld[lv_ancestor]] = id_tsk;
+					n_tsk_cld[lv_ancestor]++;
+					lv_ancestor = o_tsk_par_uid[lv_ancestor];
 				}
 				id_tsk++;
 			}

@@ -21,7 +21,7 @@ namespace RiskTool
         private void f_rec_CDC(int[,] lm_crit, int[] la_nr_crit, bool[] la_crit, int[] la_rank, double[] la_bucket_start, double[] la_bucket_end, 
             DateTime[] la_end_time_base, DateTime[] la_start_time_base, DateTime[] la_end_time_earl, DateTime[] la_start_time_earl, DateTime lv_dayticks, int lv_rank, bool lv_bool)
         {
-            double lv_dur_end, lv_dur_start, lv_dur_Δ, lv_dur_max;
+            double lv_dur_end, lv_dur_start, lv_dur_shift, lv_dur_max;
             int lv_j, i;
 
             i = la_rank[lv_rank];
@@ -52,16 +52,16 @@ namespace RiskTool
                     if (lv_dur_start < lv_dur_end)
                     {
                         lv_dur_max = lv_dur_start;
-                        // lv_dur_Δ is the start shift in working days, negative when the early
+                        // lv_dur_shift is the start shift in working days, negative when the early
                         // start lies before the baseline start. DateDifference is always called
                         // with the earlier date first, and the sign is applied afterwards.
                         if (la_start_time_base[i].Ticks > la_start_time_earl[i].Ticks)
                         {
-                            lv_dur_Δ = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
                         else
                         {
-                            lv_dur_Δ = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
 
                     }
@@ -70,11 +70,11 @@ namespace RiskTool
                         lv_dur_max = lv_dur_end;
                         if (la_start_time_base[i].Ticks > la_start_time_earl[i].Ticks)
                         {
-                            lv_dur_Δ = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
                         else
                         {
-                            lv_dur_Δ = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
                     }
 
@@ -85,9 +85,9 @@ namespace RiskTool
                         lv_dur_max = 0;
                     }
                     // Splits the buffer in the ratio start shift : weight. With a buffer of 4,
-                    // lv_dur_Δ 1 and lv_dur_max 3, the start side gets 1 and the end side keeps 3.
-                    // If lv_dur_Δ + lv_dur_max is 0, the division yields NaN or infinity.
-                    la_bucket_start[i] = la_bucket_end[i] * lv_dur_Δ / (lv_dur_Δ + lv_dur_max);
+                    // lv_dur_shift 1 and lv_dur_max 3, the start side gets 1 and the end side keeps 3.
+                    // If lv_dur_shift + lv_dur_max is 0, the division yields NaN or infinity.
+                    la_bucket_start[i] = la_bucket_end[i] * lv_dur_shift / (lv_dur_shift + lv_dur_max);
                     la_bucket_end[i] = la_bucket_end[i] - la_bucket_start[i];
                 }
                 else
@@ -100,11 +100,11 @@ namespace RiskTool
                         lv_dur_max = lv_dur_start;
                         if (la_start_time_base[i].Ticks > la_start_time_earl[i].Ticks)
                         {
-                            lv_dur_Δ = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
                         else
                         {
-                            lv_dur_Δ = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
                     }
                     else
@@ -112,14 +112,14 @@ namespace RiskTool
                         lv_dur_max = lv_dur_end;
                         if (la_start_time_base[i].Ticks > la_start_time_earl[i].Ticks)
                         {
-                            lv_dur_Δ = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = -Convert.ToDouble(Application.DateDifference(la_start_time_earl[i], la_start_time_base[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
                         else
                         {
-                            lv_dur_Δ = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lv_dur_shift = Convert.ToDouble(Application.DateDifference(la_start_time_base[i], la_start_time_earl[i], Application.ActiveProject.Calendar)) / (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         }
                     }
-                    la_bucket_start[i] = la_bucket_end[i] * lv_dur_Δ / (lv_dur_Δ + lv_dur_max);
+                    la_bucket_start[i] = la_bucket_end[i] * lv_dur_shift / (lv_dur_shift + lv_dur_max);
                     la_bucket_end[i] = la_bucket_end[i] - la_bucket_start[i];
                 }
 
@@ -161,9 +161,9 @@ namespace RiskTool
         /// </summary>
         private void RiskSimulation()
         {
-            double[,] la_act_durΔ = new double[GC.mv_nra, GC.mv_max_nrs];
-            double[,] la_new_actΔ = new double[GC.mv_nra, GC.mv_max_nrs];
-            double[,] la_delayΔ = new double[GC.mv_nra, GC.mv_max_nrs];
+            double[,] la_act_dur_unrounded = new double[GC.mv_nra, GC.mv_max_nrs];
+            double[,] la_new_act_unrounded = new double[GC.mv_nra, GC.mv_max_nrs];
+            double[,] la_delay_unrounded = new double[GC.mv_nra, GC.mv_max_nrs];
             int[,] la_act_dur = new int[GC.mv_nra, GC.mv_max_nrs];
             int[,] la_new_act = new int[GC.mv_nra, GC.mv_max_nrs];
             int[,] la_delay = new int[GC.mv_nra, GC.mv_max_nrs];
@@ -176,7 +176,7 @@ namespace RiskTool
             double[,] lm_dur_NAC = new double[GC.mv_nra, GC.mv_dur_max];
             double[,] lm_DELAY = new double[GC.mv_nra, GC.mv_dur_max];
 
-            double[] la_durationΔ;
+            double[] la_duration_unrounded;
             double[] la_durationL;
             double lv_dur_sum;
             double lv_r;
@@ -186,7 +186,7 @@ namespace RiskTool
             int lv_x;
 
 
-            la_durationΔ = new double[GC.mv_nra];
+            la_duration_unrounded = new double[GC.mv_nra];
             la_durationL = new double[GC.mv_nra];
 
             for (i = 0; i < GC.mv_nra; i++)
@@ -195,12 +195,12 @@ namespace RiskTool
                 {
                     // Every sample starts from the planned duration of its activity, and the risk
                     // blocks then change it in place.
-                    la_act_durΔ[i, j] = GC.ma_act_dur[i];
-                    la_new_actΔ[i, j] = 0;
-                    la_delayΔ[i, j] = 0;
+                    la_act_dur_unrounded[i, j] = GC.ma_act_dur[i];
+                    la_new_act_unrounded[i, j] = 0;
+                    la_delay_unrounded[i, j] = 0;
                 }
 
-                la_durationΔ[i] = 0;
+                la_duration_unrounded[i] = 0;
                 la_durationL[i] = GC.mv_dur_max;
             }
 
@@ -264,7 +264,7 @@ namespace RiskTool
                                             if (GC.mm_IMP_ID[i, j] == 1)
                                             {
                                                 {
-                                                    la_act_durΔ[k, l_i] += lv_tmp;
+                                                    la_act_dur_unrounded[k, l_i] += lv_tmp;
                                                 }
                                             }
                                         }
@@ -319,9 +319,9 @@ namespace RiskTool
                                                 // sample and risk.
                                                 lv_n = lv_x;
                                             }
-                                            if (lv_tmp > la_delayΔ[k, l_i])
+                                            if (lv_tmp > la_delay_unrounded[k, l_i])
                                             {
-                                                la_delayΔ[k, l_i] = lv_tmp;
+                                                la_delay_unrounded[k, l_i] = lv_tmp;
                                             }
                                         }
                                     }
@@ -358,12 +358,12 @@ namespace RiskTool
                                         {
                                             if (GC.ma_trans_AG2AGID[GC.ma_trans_a2AG[l]] == j)
                                             {
-                                                lv_dur_sum = lv_dur_sum + la_act_durΔ[l, l_i];
+                                                lv_dur_sum = lv_dur_sum + la_act_dur_unrounded[l, l_i];
                                             }
                                         }
 
 
-                                        lv_r = la_act_durΔ[k, l_i] / lv_dur_sum;
+                                        lv_r = la_act_dur_unrounded[k, l_i] / lv_dur_sum;
                                         lv_x = GetPoisson(1, 1 / GC.mm_PAR[i, j, 7]);
                                         for (lv_n = 0; lv_n < lv_x; lv_n++)
                                         {
@@ -379,7 +379,7 @@ namespace RiskTool
                                                 lv_tmp = GetTriangular(GC.mm_PAR[i, j, 9], GC.mm_PAR[i, j, 10], (GC.mm_PAR[i, j, 11] + GC.mm_PAR[i, j, 10]) / 2);
                                                 lv_n = lv_x;
                                             }
-                                            la_act_durΔ[k, l_i] = la_act_durΔ[k, l_i] * (lv_tmp / 100);
+                                            la_act_dur_unrounded[k, l_i] = la_act_dur_unrounded[k, l_i] * (lv_tmp / 100);
                                         }
                                     }
                                 }
@@ -410,11 +410,11 @@ namespace RiskTool
                                 {
                                     for (l_i = 0; l_i < GC.mv_max_nrs; l_i++)
                                     {
-                                        lv_x = GetPoisson(la_act_durΔ[k, l_i], GC.mm_PAR[i, j, 8]);
+                                        lv_x = GetPoisson(la_act_dur_unrounded[k, l_i], GC.mm_PAR[i, j, 8]);
                                         for (lv_n = 0; lv_n < lv_x; lv_n++)
                                         {
                                             double lv_tmp = GetTriangular(GC.mm_PAR[i, j, 9], GC.mm_PAR[i, j, 10], GC.mm_PAR[i, j, 11]);
-                                            la_new_actΔ[k, l_i] += lv_tmp;
+                                            la_new_act_unrounded[k, l_i] += lv_tmp;
                                         }
                                     }
                                 }
@@ -435,13 +435,13 @@ namespace RiskTool
                 {
                     RandomClass = new Random(i * GC.mv_max_nrs + j);
                     lv_r = RandomClass.NextDouble();
-                    if (lv_r > (la_act_durΔ[i, j] - Math.Floor(la_act_durΔ[i, j])))
+                    if (lv_r > (la_act_dur_unrounded[i, j] - Math.Floor(la_act_dur_unrounded[i, j])))
                     {
-                        la_act_dur[i, j] = Convert.ToInt32(Math.Floor(la_act_durΔ[i, j]));
+                        la_act_dur[i, j] = Convert.ToInt32(Math.Floor(la_act_dur_unrounded[i, j]));
                     }
                     else
                     {
-                        la_act_dur[i, j] = Convert.ToInt32(Math.Ceiling(la_act_durΔ[i, j]));
+                        la_act_dur[i, j] = Convert.ToInt32(Math.Ceiling(la_act_dur_unrounded[i, j]));
                     }
                     // An activity with planned work never rounds down to zero days in a sample.
                     if (la_act_dur[i, j] == 0 & GC.ma_act_dur[i] > 0)
@@ -450,23 +450,23 @@ namespace RiskTool
                     }
 
                     lv_r = RandomClass.NextDouble();
-                    if (lv_r > (la_new_actΔ[i, j] - Math.Floor(la_new_actΔ[i, j])))
+                    if (lv_r > (la_new_act_unrounded[i, j] - Math.Floor(la_new_act_unrounded[i, j])))
                     {
-                        la_new_act[i, j] = Convert.ToInt32(Math.Floor(la_new_actΔ[i, j]));
+                        la_new_act[i, j] = Convert.ToInt32(Math.Floor(la_new_act_unrounded[i, j]));
                     }
                     else
                     {
-                        la_new_act[i, j] = Convert.ToInt32(Math.Ceiling(la_new_actΔ[i, j]));
+                        la_new_act[i, j] = Convert.ToInt32(Math.Ceiling(la_new_act_unrounded[i, j]));
                     }
 
                     lv_r = RandomClass.NextDouble();
-                    if (lv_r > (la_delayΔ[i, j] - Math.Floor(la_delayΔ[i, j])))
+                    if (lv_r > (la_delay_unrounded[i, j] - Math.Floor(la_delay_unrounded[i, j])))
                     {
-                        la_delay[i, j] = Convert.ToInt32(Math.Floor(la_delayΔ[i, j]));
+                        la_delay[i, j] = Convert.ToInt32(Math.Floor(la_delay_unrounded[i, j]));
                     }
                     else
                     {
-                        la_delay[i, j] = Convert.ToInt32(Math.Ceiling(la_delayΔ[i, j]));
+                        la_delay[i, j] = Convert.ToInt32(Math.Ceiling(la_delay_unrounded[i, j]));
                     }
                 }
             }
@@ -658,30 +658,30 @@ namespace RiskTool
         private bool ReadAGNames()
         {
             int lv_i, lv_j;
-            string lv_dummy;
-            string[,] lm_dummyAg = new string[GC.mv_max_nri, 3];
+            string lv_line;
+            string[,] lm_AG_data = new string[GC.mv_max_nri, 3];
 
             StreamReader SR;
             try { SR = new StreamReader("C:\\RiskTool\\Import_Groups.csv", true); } catch (IOException) { return false; }
-            lv_dummy = SR.ReadLine();
-            lv_dummy = SR.ReadLine();
+            lv_line = SR.ReadLine();
+            lv_line = SR.ReadLine();
 
             lv_i = 0;
-            while (lv_dummy != null)
+            while (lv_line != null)
             {
                 for (lv_j = 0; lv_j < 3; lv_j++)
                 {
-                    if (lv_dummy.IndexOf(GC.ms_sep_csv) > 0)
+                    if (lv_line.IndexOf(GC.ms_sep_csv) > 0)
                     {
-                        lm_dummyAg[lv_i, lv_j] = lv_dummy.Substring(0, lv_dummy.IndexOf(GC.ms_sep_csv));
+                        lm_AG_data[lv_i, lv_j] = lv_line.Substring(0, lv_line.IndexOf(GC.ms_sep_csv));
                     };
-                    lv_dummy = lv_dummy.Substring(lv_dummy.IndexOf(GC.ms_sep_csv) + 1, Convert.ToInt32(lv_dummy.Length) - lv_dummy.IndexOf(GC.ms_sep_csv) - 1);
+                    lv_line = lv_line.Substring(lv_line.IndexOf(GC.ms_sep_csv) + 1, Convert.ToInt32(lv_line.Length) - lv_line.IndexOf(GC.ms_sep_csv) - 1);
                 }
                 lv_i++;
-                lv_dummy = SR.ReadLine();
+                lv_line = SR.ReadLine();
             }
 
-            GC.msm_AG_data = lm_dummyAg;
+            GC.msm_AG_data = lm_AG_data;
 
             SR.Close();
             return true;
@@ -695,31 +695,31 @@ namespace RiskTool
         {
             int lv_i, lv_j;
             int tmpmaxnrcolumns = 20;
-            string lv_dummy;
-            string[,] lm_dummyQuest = new string[GC.mv_max_nri, tmpmaxnrcolumns];
+            string lv_line;
+            string[,] lm_PAR_data = new string[GC.mv_max_nri, tmpmaxnrcolumns];
 
             StreamReader SR;
             try { SR = new StreamReader("C:\\RiskTool\\Import_Questions.csv", true); } catch (IOException) { return false; }
-            lv_dummy = SR.ReadLine();
-            lv_dummy = SR.ReadLine();
+            lv_line = SR.ReadLine();
+            lv_line = SR.ReadLine();
 
             lv_j = 0;
-            while (lv_dummy != null)
+            while (lv_line != null)
             {
 
                 for (lv_i = 0; lv_i < tmpmaxnrcolumns; lv_i++)
                 {
-                    if (lv_dummy.IndexOf(GC.ms_sep_csv) > 0)
+                    if (lv_line.IndexOf(GC.ms_sep_csv) > 0)
                     {
-                        lm_dummyQuest[lv_j, lv_i] = lv_dummy.Substring(0, lv_dummy.IndexOf(GC.ms_sep_csv));
+                        lm_PAR_data[lv_j, lv_i] = lv_line.Substring(0, lv_line.IndexOf(GC.ms_sep_csv));
                     };
-                    lv_dummy = lv_dummy.Substring(lv_dummy.IndexOf(GC.ms_sep_csv) + 1, Convert.ToInt32(lv_dummy.Length) - lv_dummy.IndexOf(GC.ms_sep_csv) - 1);
+                    lv_line = lv_line.Substring(lv_line.IndexOf(GC.ms_sep_csv) + 1, Convert.ToInt32(lv_line.Length) - lv_line.IndexOf(GC.ms_sep_csv) - 1);
                 }
                 lv_j++;
-                lv_dummy = SR.ReadLine();
+                lv_line = SR.ReadLine();
             }
 
-            GC.msm_PAR_data = lm_dummyQuest;
+            GC.msm_PAR_data = lm_PAR_data;
 
             SR.Close();
             return true;
@@ -733,22 +733,22 @@ namespace RiskTool
         private bool ReadRiskFile(string ls_RiskFile)
         {
             int lv_i;
-            string lv_dummy;
+            string lv_line;
 
-            string[,] lm_dummyRisk = new string[GC.mv_max_nri, 6];
+            string[,] lm_risk_data = new string[GC.mv_max_nri, 6];
 
             StreamReader SR = new StreamReader(ls_RiskFile, true);
-            lv_dummy = SR.ReadLine();
-            lv_dummy = SR.ReadLine();
+            lv_line = SR.ReadLine();
+            lv_line = SR.ReadLine();
 
             GC.mv_nrr = 0;
-            while (lv_dummy != null)
+            while (lv_line != null)
             {
                 for (lv_i = 0; lv_i < 6; lv_i++)
                 {
-                    if (lv_dummy.IndexOf(GC.ms_sep_csv) > 0)
+                    if (lv_line.IndexOf(GC.ms_sep_csv) > 0)
                     {
-                        lm_dummyRisk[GC.mv_nrr, lv_i] = lv_dummy.Substring(0, lv_dummy.IndexOf(GC.ms_sep_csv));
+                        lm_risk_data[GC.mv_nrr, lv_i] = lv_line.Substring(0, lv_line.IndexOf(GC.ms_sep_csv));
                     }
                     else
                         if (lv_i < 3)
@@ -759,15 +759,15 @@ namespace RiskTool
                     }
                     else if (lv_i == 5)
                     {
-                        lm_dummyRisk[GC.mv_nrr, lv_i] = lv_dummy;
+                        lm_risk_data[GC.mv_nrr, lv_i] = lv_line;
                     }
-                    lv_dummy = lv_dummy.Substring(lv_dummy.IndexOf(GC.ms_sep_csv) + 1, Convert.ToInt32(lv_dummy.Length) - lv_dummy.IndexOf(GC.ms_sep_csv) - 1);
+                    lv_line = lv_line.Substring(lv_line.IndexOf(GC.ms_sep_csv) + 1, Convert.ToInt32(lv_line.Length) - lv_line.IndexOf(GC.ms_sep_csv) - 1);
                 }
                 GC.mv_nrr++;
-                lv_dummy = SR.ReadLine();
+                lv_line = SR.ReadLine();
             }
 
-            GC.msm_risk_data = lm_dummyRisk;
+            GC.msm_risk_data = lm_risk_data;
 
             SR.Close();
             return true;

@@ -28,7 +28,7 @@ namespace RiskTool
         /// </summary>
         private void ButtonClick4(Office.CommandBarButton ctrl, ref bool cancel)
         {
-            var l_UIDev = default(int);
+            var l_TaskIndex = default(int);
             var l_Buffer = default(int);
 
             // Nothing runs without the language file, since the prompt text comes from it.
@@ -46,30 +46,30 @@ namespace RiskTool
 
                         if (ReadProjectData())
                         {
-                            foreach (Task pointTask in Application.ActiveProject.Tasks)
+                            foreach (Task tsk in Application.ActiveProject.Tasks)
                             {
                                 // Project UniqueIDs are mapped to internal task indexes; every
                                 // task in the active project must have an entry in ma_trans_UID2t,
                                 // which ReadProjectData fills.
-                                l_UIDev = GC.ma_trans_UID2t[pointTask.UniqueID];
+                                l_TaskIndex = GC.ma_trans_UID2t[tsk.UniqueID];
                                 // The buffer is held in days; scaling by 60 × HoursPerDay turns it
                                 // into minutes, e.g. 1.5 days at 8 h/day gives 720 minutes,
                                 // truncated to an int.
-                                l_Buffer = Convert.ToInt32(GC.ma_tsk_extra_buffer[l_UIDev] * (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
+                                l_Buffer = Convert.ToInt32(GC.ma_tsk_extra_buffer[l_TaskIndex] * (60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay)));
                                 // The buffer is folded into the running added-buffer total, which
                                 // ReadProjectData holds in days and is turned into minutes first,
                                 // before the working buffer is zeroed, so repeated runs accumulate
                                 // rather than overwrite.
-                                GC.ma_tsk_current_buffer[l_UIDev] *= 60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay);
-                                GC.ma_tsk_current_buffer[l_UIDev] += l_Buffer;
-                                l_Buffer += Convert.ToInt32(pointTask.Duration.ToString());
-                                GC.ma_tsk_extra_buffer[l_UIDev] = 0;
+                                GC.ma_tsk_current_buffer[l_TaskIndex] *= 60d * Convert.ToDouble(Application.ActiveProject.HoursPerDay);
+                                GC.ma_tsk_current_buffer[l_TaskIndex] += l_Buffer;
+                                l_Buffer += Convert.ToInt32(tsk.Duration.ToString());
+                                GC.ma_tsk_extra_buffer[l_TaskIndex] = 0;
 
                                 // The buffer field is cleared and the accumulated added buffer
                                 // written, so the project fields mirror the in-memory arrays after
                                 // the fold.
-                                SetDurationField(pointTask, GC.mv_custdurationfield_EXTRA_BUFFER, 0);
-                                SetDurationField(pointTask, GC.mv_custdurationfield_CURRENT_BUFFER, Convert.ToInt32(GC.ma_tsk_current_buffer[l_UIDev]));
+                                SetDurationField(tsk, GC.mv_custdurationfield_EXTRA_BUFFER, 0);
+                                SetDurationField(tsk, GC.mv_custdurationfield_CURRENT_BUFFER, Convert.ToInt32(GC.ma_tsk_current_buffer[l_TaskIndex]));
                             }
                         }
                     }
