@@ -16,14 +16,6 @@ namespace RiskTool
 
         static string[,] gsm_AG_data;
         static string[,] gsm_PAR_data;
-        /// <summary>
-        /// Buffer and added buffer are per task and correspond to the custom duration fields
-        /// gv_custdurationfield_BUFFER and gv_custdurationfield_ADDEDBUFFER.
-        /// </summary>
-        static double[] ga_tsk_buffer;
-        static double[] ga_tsk_addedbuffer;
-        static int gv_custdurationfield_BUFFER;
-        static int gv_custdurationfield_ADDEDBUFFER;
 
         public static string[,] msm_AG_data
         {
@@ -36,30 +28,5 @@ namespace RiskTool
             get { return GC.gsm_PAR_data; }
             set { GC.gsm_PAR_data = value; }
         }
-
-        public static double[] ma_tsk_buffer
-        {
-            get { return GC.ga_tsk_buffer; }
-            set { GC.ga_tsk_buffer = value; }
-        }
-
-        public static double[] ma_tsk_addedbuffer
-        {
-            get { return GC.ga_tsk_addedbuffer; }
-            set { GC.ga_tsk_addedbuffer = value; }
-        }
-
-        public static int mv_custdurationfield_BUFFER
-        {
-            get { return GC.gv_custdurationfield_BUFFER; }
-            set { GC.gv_custdurationfield_BUFFER = value; }
-        }
-
-        public static int mv_custdurationfield_ADDEDBUFFER
-        {
-            get { return GC.gv_custdurationfield_ADDEDBUFFER; }
-            set { GC.gv_custdurationfield_ADDEDBUFFER = value; }
-        }
-
     }
 }

@@ -36,8 +36,8 @@ namespace RiskTool
                 double ldv_dur_succ, ldv_lag, ldv_lag_abs;
                 bool lv_prec_eday;
                 int k;
-                int lv_bin_nr_fert;
-                int lv_bin_nr_rest;
+                int lv_bin_word;
+                int lv_bin_bit;
                 int lv_prec;
                 int lv_succ;
                 int lv_trans_prec, lv_trans_succ;
@@ -48,13 +48,13 @@ namespace RiskTool
                     // Activity sets are stored as bit arrays: activity n is bit (n mod lv_binnr)
                     // of word (n / lv_binnr), with la_bin[r] holding the mask for bit r. For
                     // example, with lv_binnr = 30, activity 65 is word 2, bit 5.
-                    lv_bin_nr_fert = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_fin_act[i]) / Convert.ToDouble(lv_binnr)));
-                    lv_bin_nr_rest = la_fin_act[i] - lv_binnr * lv_bin_nr_fert;
+                    lv_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_fin_act[i]) / Convert.ToDouble(lv_binnr)));
+                    lv_bin_bit = la_fin_act[i] - lv_binnr * lv_bin_word;
                     // XOR removes the activity from the busy set. This relies on the bit being set
                     // already, because XOR on a cleared bit would set it and leave a finished
                     // activity in the busy set.
-                    la_bin_bus[lv_bin_nr_fert] = la_bin_bus[lv_bin_nr_fert] ^ la_bin[lv_bin_nr_rest];
-                    la_bin_fin[lv_bin_nr_fert] = la_bin_fin[lv_bin_nr_fert] | la_bin[lv_bin_nr_rest];
+                    la_bin_bus[lv_bin_word] = la_bin_bus[lv_bin_word] ^ la_bin[lv_bin_bit];
+                    la_bin_fin[lv_bin_word] = la_bin_fin[lv_bin_word] | la_bin[lv_bin_bit];
                 }
 
                 // 2. forward pass
@@ -107,11 +107,11 @@ namespace RiskTool
                             }
                             if (lv_prec_finished)
                             {
-                                lv_bin_nr_fert = Convert.ToInt32(Math.Floor(Convert.ToDouble(lv_succ) / Convert.ToDouble(lv_binnr)));
-                                lv_bin_nr_rest = lv_succ - lv_binnr * lv_bin_nr_fert;
+                                lv_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(lv_succ) / Convert.ToDouble(lv_binnr)));
+                                lv_bin_bit = lv_succ - lv_binnr * lv_bin_word;
                                 // The successor becomes busy. From then on it can be picked as the
                                 // next finished activity in step 3.
-                                la_bin_bus[lv_bin_nr_fert] = la_bin_bus[lv_bin_nr_fert] | la_bin[lv_bin_nr_rest];
+                                la_bin_bus[lv_bin_word] = la_bin_bus[lv_bin_word] | la_bin[lv_bin_bit];
                                 la_bool[lv_succ] = true;
 
                                 // we determine the earliest start over all precedessors and enter it into the bucket of this succ
@@ -689,9 +689,9 @@ namespace RiskTool
                 // XOR.
                 for (int i = 0; i < GC.mv_nra; i++)
                 {
-                    lv_bin_nr_fert = Convert.ToInt32(Math.Floor(Convert.ToDouble(i) / Convert.ToDouble(lv_binnr)));
-                    lv_bin_nr_rest = i - lv_binnr * lv_bin_nr_fert;
-                    if ((la_bin_bus[lv_bin_nr_fert] & la_bin[lv_bin_nr_rest]) == la_bin[lv_bin_nr_rest])
+                    lv_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(i) / Convert.ToDouble(lv_binnr)));
+                    lv_bin_bit = i - lv_binnr * lv_bin_word;
+                    if ((la_bin_bus[lv_bin_word] & la_bin[lv_bin_bit]) == la_bin[lv_bin_bit])
                     {
                         if (la_end_time_earl[i].Ticks < ldv_min_end.Ticks)
                         {
@@ -702,11 +702,11 @@ namespace RiskTool
                 lv_nr_fin_act = 0;
                 for (int i = 0; i < GC.mv_nra; i++)
                 {
-                    lv_bin_nr_fert = Convert.ToInt32(Math.Floor(Convert.ToDouble(i) / Convert.ToDouble(lv_binnr)));
-                    lv_bin_nr_rest = i - lv_binnr * lv_bin_nr_fert;
+                    lv_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(i) / Convert.ToDouble(lv_binnr)));
+                    lv_bin_bit = i - lv_binnr * lv_bin_word;
                     // Every busy activity whose finish equals the minimum exactly goes into the
                     // set, so ties are processed together in one recursion.
-                    if ((la_bin_bus[lv_bin_nr_fert] & la_bin[lv_bin_nr_rest]) == la_bin[lv_bin_nr_rest])
+                    if ((la_bin_bus[lv_bin_word] & la_bin[lv_bin_bit]) == la_bin[lv_bin_bit])
                     {
                         if (la_end_time_earl[i].Equals(ldv_min_end))
                         {

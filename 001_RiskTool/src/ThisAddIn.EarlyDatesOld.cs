@@ -26,7 +26,7 @@ namespace RiskTool
             double ld_dur_cp, ld_lag;
             bool ld_ed, is_management;
             int la_row = 0;
-            int lc_fin_nr, lc_fin_act, la_suc, ai, lv_actid1, lv_actid2, lv_actnr2;
+            int lc_bin_word, lc_bin_bit, la_suc, ai, lv_actid1, lv_actid2, lv_actnr2;
 
             //Markiere Aktivitäten, bei denen alle Nachfolger erreicht und ein Finish-Zeitpunkt zugewiesen wurde;
             for (la_row = 0; la_row < lv_nr_fin_act; la_row++)
@@ -35,16 +35,16 @@ namespace RiskTool
                 // holds that bit's mask. For example, with lv_binnr = 30, activity 65 is word 2,
                 // bit 5. The floor of a double division gives the same result as integer division
                 // for non-negative indices.
-                lc_fin_nr = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_fin_act[la_row]) / Convert.ToDouble(lv_binnr)));
-                lc_fin_act = la_fin_act[la_row] - lv_binnr * lc_fin_nr;
+                lc_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_fin_act[la_row]) / Convert.ToDouble(lv_binnr)));
+                lc_bin_bit = la_fin_act[la_row] - lv_binnr * lc_bin_word;
 
                 // XOR clears the busy bit, so this assumes each finishing activity was marked busy
                 // earlier. If it was not, the XOR sets the bit instead, and the activity would be
                 // picked up again as busy below.
-                la_bin_bus[lc_fin_nr] = la_bin_bus[lc_fin_nr] ^ la_bin[lc_fin_act];
+                la_bin_bus[lc_bin_word] = la_bin_bus[lc_bin_word] ^ la_bin[lc_bin_bit];
                 // OR is idempotent: this finished bit stays set for the rest of the pass, and the
                 // predecessor check below relies on that.
-                la_bin_fin[lc_fin_nr] = la_bin_fin[lc_fin_nr] | la_bin[lc_fin_act];
+                la_bin_fin[lc_bin_word] = la_bin_fin[lc_bin_word] | la_bin[lc_bin_bit];
             }
 
             for (la_row = 0; la_row < lv_nr_fin_act; la_row++)
@@ -93,13 +93,13 @@ namespace RiskTool
                     if (ld_pre == true)
                     {
                         //Bestimme den besten durch den Vorgänger gesetzten Frühtermin
-                        lc_fin_nr = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_suc) / Convert.ToDouble(lv_binnr)));
-                        lc_fin_act = la_suc - lv_binnr * lc_fin_nr;
+                        lc_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_suc) / Convert.ToDouble(lv_binnr)));
+                        lc_bin_bit = la_suc - lv_binnr * lc_bin_word;
 
                         // Marking the successor busy makes it a candidate for the next finish-time
                         // search. A successor reached from several activities in the same batch is
                         // recomputed each time, with the same result.
-                        la_bin_bus[lc_fin_nr] = la_bin_bus[lc_fin_nr] | la_bin[lc_fin_act];
+                        la_bin_bus[lc_bin_word] = la_bin_bus[lc_bin_word] | la_bin[lc_bin_bit];
 
                         is_management = false;
 
@@ -493,11 +493,11 @@ namespace RiskTool
 
             for (la_row = 0; la_row < GC.mv_nra; la_row++)
             {
-                lc_fin_nr = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_row) / Convert.ToDouble(lv_binnr)));
-                lc_fin_act = la_row - lv_binnr * lc_fin_nr;
+                lc_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_row) / Convert.ToDouble(lv_binnr)));
+                lc_bin_bit = la_row - lv_binnr * lc_bin_word;
 
                 //Wenn Aktivität bearbeitet wurde, finde den frühestene Finish-Zeitpunkt
-                if ((la_bin_bus[lc_fin_nr] & la_bin[lc_fin_act]) == la_bin[lc_fin_act])
+                if ((la_bin_bus[lc_bin_word] & la_bin[lc_bin_bit]) == la_bin[lc_bin_bit])
                 {
                     //Finde frühesten Finish-Zeitpunkt
                     if (la_end_time_earl[la_row] < ld_fin_univ)
@@ -513,10 +513,10 @@ namespace RiskTool
 
             for (la_row = 0; la_row < GC.mv_nra; la_row++)
             {
-                lc_fin_nr = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_row) / Convert.ToDouble(lv_binnr)));
-                lc_fin_act = la_row - lv_binnr * lc_fin_nr;
+                lc_bin_word = Convert.ToInt32(Math.Floor(Convert.ToDouble(la_row) / Convert.ToDouble(lv_binnr)));
+                lc_bin_bit = la_row - lv_binnr * lc_bin_word;
 
-                if ((la_bin_bus[lc_fin_nr] & la_bin[lc_fin_act]) == la_bin[lc_fin_act])
+                if ((la_bin_bus[lc_bin_word] & la_bin[lc_bin_bit]) == la_bin[lc_bin_bit])
                 {
                     // Equals compares ticks exactly. Two finishes that differ by even a fraction
                     // of a second go into different steps.
