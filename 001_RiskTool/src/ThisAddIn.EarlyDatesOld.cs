@@ -1,5 +1,4 @@
 using System;
-using RiskTool;
 using System.Windows.Forms;
 using System.Security.Permissions;
 using ZedGraph;

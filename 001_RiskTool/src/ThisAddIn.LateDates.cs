@@ -2,9 +2,8 @@ using System;
 using System.Windows.Forms;
 using Office = Microsoft.Office.Core;
 using MSProject = Microsoft.Office.Interop.MSProject;
-    //Import the calendar layer from the PJ library
+//Import the calendar layer from the PJ library
 using Microsoft.Office.Interop.MSProject;
-    //Import the calendar layer form the PJ library
 
 namespace RiskTool
 {
