@@ -78,7 +78,7 @@ namespace RiskTool
                         }
                         else
                         {
-                            lca_temp[lv_recursion_depth] = ((Microsoft.Office.Interop.MSProject._IProjectDoc)((Microsoft.Office.Interop.MSProject._MSProject)this.Application).ActiveProject).Calendar;
+                            lca_temp[lv_recursion_depth] = this.Application.ActiveProject.Calendar;
                             lv_tsk_eday_temp = false;
                         }
 
@@ -147,23 +147,23 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = lda_end_temp[ln_p].AddDays(-ldv_dur_temp);
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 }
                                                 else
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     // Subtracting one minute and adding it back moves an
                                                     // end that falls at the start of a non-working
                                                     // stretch to the previous working time. Removing
                                                     // this pair changes the computed date, and so the
                                                     // later Equals checks.
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = lda_end_temp[ln_p].AddDays(-ldv_dur_temp);
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 }
@@ -182,34 +182,34 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     // The start is worked back from the end over the
                                                     // task's working duration on the same calendar.
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 }
                                                 else
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     // The end is snapped only after ldm_imposed2 has
                                                     // taken the start. Reordering would leave that
                                                     // record unchanged, but the end would differ.
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_end_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                 }
                                             }
                                             else
                                             {
                                                 lda_end_temp[ln_p] = la_end_time_earl[ln_pre_index].AddDays(ldv_temp);
                                                 lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                 ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                             }
                                         }
@@ -227,14 +227,14 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = lda_start_temp[ln_p].AddDays(ldv_dur_temp);
                                                 }
                                                 else
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = lda_start_temp[ln_p].AddDays(ldv_dur_temp);
                                                 }
@@ -253,30 +253,30 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     // Adding one minute and subtracting it again moves a
                                                     // start that sits at the end of a working period to
                                                     // the next working time. ldm_imposed2 keeps the
                                                     // value from before this snap.
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                 }
                                                 else
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_end_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                 }
                                             }
                                             else
@@ -284,11 +284,11 @@ namespace RiskTool
                                                 lda_start_temp[ln_p] = la_end_time_earl[ln_pre_index].AddDays(ldv_temp);
                                                 ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                 lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                 lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                             }
                                         }
                                     }
@@ -302,14 +302,14 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = lda_end_temp[ln_p].AddDays(-ldv_dur_temp);
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 }
                                                 else
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = lda_end_temp[ln_p].AddDays(-ldv_dur_temp);
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 }
@@ -328,17 +328,17 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 }
                                                 else
                                                 {
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 }
                                             }
@@ -346,7 +346,7 @@ namespace RiskTool
                                             {
                                                 lda_end_temp[ln_p] = la_start_time_earl[ln_pre_index].AddDays(ldv_temp);
                                                 lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateSubtract(lda_end_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                 ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                             }
                                         }
@@ -361,14 +361,14 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = lda_start_temp[ln_p].AddDays(ldv_dur_temp);
                                                 }
                                                 else
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = lda_start_temp[ln_p].AddDays(ldv_dur_temp);
                                                 }
@@ -387,26 +387,26 @@ namespace RiskTool
                                                 if (ldv_temp >= 0.0)
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                 }
                                                 else
                                                 {
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(la_start_time_earl[ln_pre_index], 60.0 * lv_HoursPerDay * ldv_temp2, lca_temp[lv_recursion_depth]));
                                                     ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                     lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                     lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                        this.Application.DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                 }
                                             }
                                             else
@@ -414,11 +414,11 @@ namespace RiskTool
                                                 lda_start_temp[ln_p] = la_start_time_earl[ln_pre_index].AddDays(ldv_temp);
                                                 ldm_imposed2[lv_recursion_depth, ln_p] = lda_start_temp[ln_p];
                                                 lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                                 lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                                 lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                                    this.Application.DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                             }
                                         }
                                     }
@@ -442,11 +442,11 @@ namespace RiskTool
                                     else
                                     {
                                         lda_end_temp[ln_p] = System.Convert.ToDateTime(
-                                            ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                            this.Application.DateAdd(lda_start_temp[ln_p], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                         lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                            ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                            this.Application.DateAdd(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                         lda_start_temp[ln_p] = System.Convert.ToDateTime(
-                                            ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
+                                            this.Application.DateSubtract(lda_start_temp[ln_p], 1, lca_temp[lv_recursion_depth]));
                                     }
                                     lm_strong_impose[lv_recursion_depth, ln_p] = true; 
                                 }
@@ -495,11 +495,11 @@ namespace RiskTool
                                 else
                                 {
                                     la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_start_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                     la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                     la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                 }
                             }
 
@@ -514,11 +514,11 @@ namespace RiskTool
                                         if (!lv_tsk_eday_temp && ldv_dur_temp > 0.0)
                                         {
                                             la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_start_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                             la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                             la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                         }
                                         else
                                         {
@@ -537,11 +537,11 @@ namespace RiskTool
                                         if (!lv_tsk_eday_temp && ldv_dur_temp > 0.0)
                                         {
                                             la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateSubtract(la_end_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                             la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateSubtract(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                             la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                         }
                                         else
                                         {
@@ -559,11 +559,11 @@ namespace RiskTool
                                         if (!lv_tsk_eday_temp && ldv_dur_temp > 0.0)
                                         {
                                             la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_start_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                             la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                             la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateSubtract(la_start_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                         }
                                         else
                                         {
@@ -582,11 +582,11 @@ namespace RiskTool
                                         if (!lv_tsk_eday_temp && ldv_dur_temp > 0.0)
                                         {
                                             la_start_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateSubtract(la_end_time_earl[lv_suc_Id], 60.0 * lv_HoursPerDay * ldv_dur_temp, lca_temp[lv_recursion_depth]));
                                             la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateSubtract(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateSubtract(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                             la_end_time_earl[lv_suc_Id] = System.Convert.ToDateTime(
-                                        ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateAdd(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
+                                        this.Application.DateAdd(la_end_time_earl[lv_suc_Id], 1, lca_temp[lv_recursion_depth]));
                                         }
                                         else
                                         {
@@ -659,8 +659,8 @@ namespace RiskTool
                                                 // from the start in clock time yet have zero working
                                                 // time between them.
                                                 if (Convert.ToDouble(
-                                                    ((Microsoft.Office.Interop.MSProject._MSProject)this.Application).DateDifference(lda_temp[lv_recursion_depth], la_start_time_earl[lv_suc_Id],
-                                                    ((Microsoft.Office.Interop.MSProject._IProjectDoc)((Microsoft.Office.Interop.MSProject._MSProject)this.Application).ActiveProject).Calendar)) == 0.0 &&
+                                                    this.Application.DateDifference(lda_temp[lv_recursion_depth], la_start_time_earl[lv_suc_Id],
+                                                    this.Application.ActiveProject.Calendar)) == 0.0 &&
                                                     ldm_imposed2[lv_recursion_depth, ln_p].Equals(lda_temp[lv_recursion_depth]))
                                                 {
                                                     // if duration = 0 then it is critical, but e-day on same week will be identified

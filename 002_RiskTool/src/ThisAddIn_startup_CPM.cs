@@ -43,7 +43,7 @@ namespace RiskTool
             else
             {
 //don't mess with the project calendar, because it may affect other tasks (also if they already have their own personal calendar)
-                lc_cld = (Calendar)((_IProjectDoc)((_MSProject)this.Application).ActiveProject).Calendar;
+                lc_cld = (Calendar)this.Application.ActiveProject.Calendar;
                 lv_suc_act_endday = false;
             }
             // ----- calculate forward pass duration if this is a successor -----------
@@ -88,7 +88,7 @@ namespace RiskTool
                                     // HoursPerDay. For example, an 8-hour day and a 1.5-day lag
                                     // give 60 × 8 × 1.5 = 720 minutes, added with the task
                                     // calendar.
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
                                     lda_start_temp[i1] = lda_end_temp[i1].AddDays(-ldv_dur);
                                     lda_start[i1] = lda_start_temp[i1];
                                 }
@@ -97,13 +97,13 @@ namespace RiskTool
                                     // DateAdd is not given a negative amount. A negative lag is
                                     // applied through DateSubtract with its absolute value,
                                     // ldv_lag_d2.
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], 1, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], 1, lc_cld));
                                     // Subtracting one working minute and adding it back moves a
                                     // finish that lands on a non-working boundary onto the end of
                                     // the previous working period. Without this, a negative lag
                                     // could leave the finish at the start of the next working day.
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_end_temp[i1], 1, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_end_temp[i1], 1, lc_cld));
                                     lda_start_temp[i1] = lda_end_temp[i1].AddDays(-ldv_dur);
                                     lda_start[i1] = lda_start_temp[i1];
                                 }
@@ -123,23 +123,23 @@ namespace RiskTool
                             {
                                 if (ldv_lag_d >= 0.0d)
                                 {
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
                                 }
                                 else
                                 {
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], 1, lc_cld));
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_end_temp[i1], 1, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], 1, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_end_temp[i1], 1, lc_cld));
                                 }
                             }
                             else
                             {
                                 lda_end_temp[i1] = la_end_time_earl[lv_pre_act].AddDays(ldv_lag_d);
-                                lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                 lda_start[i1] = lda_start_temp[i1];
                             }
                         }
@@ -156,13 +156,13 @@ namespace RiskTool
                             {
                                 if (ldv_lag_d >= 0.0d)
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
                                     lda_end_temp[i1] = lda_start_temp[i1].AddDays(ldv_dur);
                                 }
                                 else
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
                                     lda_end_temp[i1] = lda_start_temp[i1].AddDays(ldv_dur);
                                 }
@@ -180,32 +180,32 @@ namespace RiskTool
                             {
                                 if (ldv_lag_d >= 0.0d)
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                     // Adding one working minute and subtracting it again moves a
                                     // start that lands at the end of a working period to the start
                                     // of the next one. The same pair is used wherever a start is
                                     // placed with the calendar.
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], 1, lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_start_temp[i1], 1, lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], 1, lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_start_temp[i1], 1, lc_cld));
                                 }
                                 else
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], 1, lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_start_temp[i1], 1, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], 1, lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_start_temp[i1], 1, lc_cld));
                                 }
                             }
                             else
                             {
                                 lda_start_temp[i1] = la_end_time_earl[lv_pre_act].AddDays(ldv_lag_d);
                                 lda_start[i1] = lda_start_temp[i1];
-                                lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
-                                lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], 1, lc_cld));
-                                lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_start_temp[i1], 1, lc_cld));
+                                lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
+                                lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], 1, lc_cld));
+                                lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_start_temp[i1], 1, lc_cld));
                             }
                         }
                     }
@@ -218,13 +218,13 @@ namespace RiskTool
                             {
                                 if (ldv_lag_d >= 0.0d)
                                 {
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
                                     lda_start_temp[i1] = lda_end_temp[i1].AddDays(-ldv_dur);
                                     lda_start[i1] = lda_start_temp[i1];
                                 }
                                 else
                                 {
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
                                     lda_start_temp[i1] = lda_end_temp[i1].AddDays(-ldv_dur);
                                     lda_start[i1] = lda_start_temp[i1];
                                 }
@@ -242,21 +242,21 @@ namespace RiskTool
                             {
                                 if (ldv_lag_d >= 0.0d)
                                 {
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
                                 }
                                 else
                                 {
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
                                 }
                             }
                             else
                             {
                                 lda_end_temp[i1] = la_start_time_earl[lv_pre_act].AddDays(ldv_lag_d);
-                                lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_end_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                 lda_start[i1] = lda_start_temp[i1];
                             }
                         }
@@ -271,13 +271,13 @@ namespace RiskTool
                             {
                                 if (ldv_lag_d >= 0.0d)
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
                                     lda_end_temp[i1] = lda_start_temp[i1].AddDays(ldv_dur);
                                 }
                                 else
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
                                     lda_end_temp[i1] = lda_start_temp[i1].AddDays(ldv_dur);
                                 }
@@ -295,28 +295,28 @@ namespace RiskTool
                             {
                                 if (ldv_lag_d >= 0.0d)
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur), lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], 1, lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_start_temp[i1], 1, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], 1, lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_start_temp[i1], 1, lc_cld));
                                 }
                                 else
                                 {
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_lag_d2), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_pre_act], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_lag_d2), lc_cld));
                                     lda_start[i1] = lda_start_temp[i1];
-                                    lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur), lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], 1, lc_cld));
-                                    lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_start_temp[i1], 1, lc_cld));
+                                    lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur), lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], 1, lc_cld));
+                                    lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_start_temp[i1], 1, lc_cld));
                                 }
                             }
                             else
                             {
                                 lda_start_temp[i1] = la_start_time_earl[lv_pre_act].AddDays(ldv_lag_d);
                                 lda_start[i1] = lda_start_temp[i1];
-                                lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], ((60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur), lc_cld));
-                                lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], 1, lc_cld));
-                                lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_start_temp[i1], 1, lc_cld));
+                                lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], ((60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur), lc_cld));
+                                lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], 1, lc_cld));
+                                lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_start_temp[i1], 1, lc_cld));
                             }
                         }
                     }
@@ -335,9 +335,9 @@ namespace RiskTool
                     }
                     else
                     {
-                        lda_end_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
-                        lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateAdd(lda_start_temp[i1], 1, lc_cld));
-                        lda_start_temp[i1] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(lda_start_temp[i1], 1, lc_cld));
+                        lda_end_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
+                        lda_start_temp[i1] = Convert.ToDateTime(Application.DateAdd(lda_start_temp[i1], 1, lc_cld));
+                        lda_start_temp[i1] = Convert.ToDateTime(Application.DateSubtract(lda_start_temp[i1], 1, lc_cld));
                     }
                     la_defcon[i1] = true;
                 }
@@ -383,11 +383,11 @@ namespace RiskTool
                 }
                 else
                 {
-                    la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                    la_end_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                     // The add-then-subtract pair moves a start that lies on a non-working boundary
                     // forward onto working time.
-                    la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], 1, lc_cld));
-                    la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                    la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                    la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
                 }
             }
             // ----------- handle constraints here ----
@@ -408,9 +408,9 @@ namespace RiskTool
                                     la_start_time_earl[lv_suc_act] = la_tsk_cDate[lv_suc_nr];
                                     if (!lv_suc_act_endday && ldv_dur > 0.0d)
                                     {
-                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
-                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], 1, lc_cld));
-                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
+                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
                                     }
                                     else
                                     {
@@ -425,11 +425,11 @@ namespace RiskTool
                                     la_end_time_earl[lv_suc_act] = la_tsk_cDate[lv_suc_nr];
                                     if (!lv_suc_act_endday && ldv_dur > 0.0d)
                                     {
-                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
+                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
                                         // After a finish is set from a constraint, the finish is
                                         // pulled back onto the end of the previous working period.
-                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_suc_act], 1, lc_cld));
-                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_end_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_end_time_earl[lv_suc_act], 1, lc_cld));
                                     }
                                     else
                                     {
@@ -444,9 +444,9 @@ namespace RiskTool
                                     la_start_time_earl[lv_suc_act] = la_tsk_cDate[lv_suc_nr];
                                     if (!lv_suc_act_endday && ldv_dur > 0.0d)
                                     {
-                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
-                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_start_time_earl[lv_suc_act], 1, lc_cld));
-                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
+                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_start_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateSubtract(la_start_time_earl[lv_suc_act], 1, lc_cld));
                                     }
                                     else
                                     {
@@ -461,9 +461,9 @@ namespace RiskTool
                                     la_end_time_earl[lv_suc_act] = la_tsk_cDate[lv_suc_nr];
                                     if (!lv_suc_act_endday && ldv_dur > 0.0d)
                                     {
-                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(((_IProjectDoc)((_MSProject)this.Application).ActiveProject).HoursPerDay)) * ldv_dur, lc_cld));
-                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateSubtract(la_end_time_earl[lv_suc_act], 1, lc_cld));
-                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(((_MSProject)Application).DateAdd(la_end_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_start_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_suc_act], (60.0d * Convert.ToDouble(this.Application.ActiveProject.HoursPerDay)) * ldv_dur, lc_cld));
+                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateSubtract(la_end_time_earl[lv_suc_act], 1, lc_cld));
+                                        la_end_time_earl[lv_suc_act] = Convert.ToDateTime(Application.DateAdd(la_end_time_earl[lv_suc_act], 1, lc_cld));
                                     }
                                     else
                                     {
@@ -526,7 +526,7 @@ namespace RiskTool
                         {
                             lv_pre_act = lm_act_pre_ID[lv_suc_act, lv_j1];
                             lv_pre_nr = la_trans_a2t[lv_pre_act];
-                            if ((la_tsk_eday[lv_pre_nr]) && (Convert.ToDouble(((_MSProject)Application).DateDifference(ldt_endofday, la_start_time_earl[lv_suc_act], ((_IProjectDoc)((_MSProject)this.Application).ActiveProject).Calendar)) == 0.0d) && (lda_start[lv_j1].Equals(ldt_endofday)))
+                            if ((la_tsk_eday[lv_pre_nr]) && (Convert.ToDouble(Application.DateDifference(ldt_endofday, la_start_time_earl[lv_suc_act], this.Application.ActiveProject.Calendar)) == 0.0d) && (lda_start[lv_j1].Equals(ldt_endofday)))
                             {
                                 lm_crit[lv_suc_act, la_nr_crit[lv_suc_act]] = lv_pre_act;
                                 la_nr_crit[lv_suc_act]++;
