@@ -15,18 +15,11 @@ namespace RiskTool
         //0th entry P:~(mu,sigma,P5*=0.00135, Q1* in |min|, Q2* in |min|, low tail* in |min|, Q3* in |min|, Q4* in |min|, upper tail* in |min|, P9995* = 0.99865, beta3) ; w:100% in h
 
         static string[,] gsm_AG_data;
-        static string[,] gsm_PAR_data;
 
         public static string[,] msm_AG_data
         {
             get { return GC.gsm_AG_data; }
             set { GC.gsm_AG_data = value; }
-        }
-
-        public static string[,] msm_PAR_data
-        {
-            get { return GC.gsm_PAR_data; }
-            set { GC.gsm_PAR_data = value; }
         }
     }
 }

@@ -36,8 +36,8 @@ namespace RiskTool
             DtGrdVw0.Columns.Add(lo_impact);
             for (lv_k = 0; lv_k < lv_nr_PAR; lv_k++)
             {
-                DtGrdVw0.Columns.Add("PAR" + lv_k, GC.msm_PAR_data[lv_k, 0]);
-                DtGrdVw0.Columns[4 + lv_k].ToolTipText = GC.msm_PAR_data[lv_k, 9];
+                DtGrdVw0.Columns.Add("PAR" + lv_k, GC.msm_PARQuestions[lv_k, 0]);
+                DtGrdVw0.Columns[4 + lv_k].ToolTipText = GC.msm_PARQuestions[lv_k, 9];
             }
             for (lv_i = 0; lv_i < GC.mv_nrr; lv_i++)
             {

@@ -719,7 +719,7 @@ namespace RiskTool
                 lv_line = SR.ReadLine();
             }
 
-            GC.msm_PAR_data = lm_PAR_data;
+            GC.msm_PARQuestions = lm_PAR_data;
 
             SR.Close();
             return true;

@@ -45,16 +45,6 @@ namespace RiskTool
         /// </summary>
         public static string[,] msm_PARQuestions { get { return gsm_PARQuestions; } set { gsm_PARQuestions = value; } }
 
-        /// <summary>
-        /// This field is separate from gsa_lang_data further down. Assigning one leaves the other
-        /// unchanged, so code reading msa_LangData sees nothing stored through msa_lang_data.
-        /// </summary>
-        private static string[] gsa_LangData;
-        
-        /// <summary>
-        /// All terms and explanations in the language chosen by the user.
-        /// </summary>
-        public static string[] msa_LangData { get { return gsa_LangData; } set { gsa_LangData = value; } }
         #endregion
 
 
@@ -382,13 +372,10 @@ namespace RiskTool
 
 
         #region Lists
-        /// <summary>
-        /// Separate from gsa_LangData above; the two are not linked.
-        /// </summary>
         private static string[] gsa_lang_data;
 
         /// <summary>
-        /// langauge text
+        /// All terms and explanations in the language chosen by the user.
         /// </summary>
         public static string[] msa_lang_data { get { return gsa_lang_data; } set { gsa_lang_data = value; } }
 
