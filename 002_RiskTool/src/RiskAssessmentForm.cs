@@ -1456,21 +1456,21 @@ namespace RiskTool
 
             bool lv_allow_next = true;
 
-            lsv_temp = TxtBx0G0S3.Text.ToString();
+            lsv_temp = TxtBx0G0S3.Text;
             if (!string.IsNullOrEmpty(lsv_temp))
             {
                 if (IsNumeric(lsv_temp))
                 {
                     lv_value = ReturnDouble(lsv_temp);
                     lm_iteration_IMP[(lv_current_S1_iteration - 1), (la_current_scen[lv_current_S1_iteration - 1] - 1), 9] = lv_value;
-                    lsv_temp = TxtBx1G0S3.Text.ToString();
+                    lsv_temp = TxtBx1G0S3.Text;
                     if (!string.IsNullOrEmpty(lsv_temp))
                     {
                         if (IsNumeric(lsv_temp))
                         {
                             lv_value = ReturnDouble(lsv_temp);
                             lm_iteration_IMP[(lv_current_S1_iteration - 1), (la_current_scen[lv_current_S1_iteration - 1] - 1), 10] = lv_value;
-                            lsv_temp = TxtBx2G0S3.Text.ToString();
+                            lsv_temp = TxtBx2G0S3.Text;
                             if (!string.IsNullOrEmpty(lsv_temp))
                             {
                                 if (IsNumeric(lsv_temp))
@@ -1604,7 +1604,7 @@ namespace RiskTool
 
             bool lv_allow_next = true;
             bool lv_loop_next = true;
-            lv_temp = TxtBx0G0S3.Text.ToString();
+            lv_temp = TxtBx0G0S3.Text;
 
             if (!string.IsNullOrEmpty(lv_temp))
             {
@@ -1614,14 +1614,14 @@ namespace RiskTool
                     // Writes to scenario la_current_scen - 1, the slot that S2 filled before
                     // incrementing.
                     lm_iteration_IMP[(lv_current_S1_iteration - 1), (la_current_scen[lv_current_S1_iteration - 1] - 1), 9] = lv_temp2;
-                    lv_temp = TxtBx1G0S3.Text.ToString();
+                    lv_temp = TxtBx1G0S3.Text;
                     if (!string.IsNullOrEmpty(lv_temp))
                     {
                         if (IsNumeric(lv_temp))
                         {
                             lv_temp2 = ReturnDouble(lv_temp);
                             lm_iteration_IMP[(lv_current_S1_iteration - 1), (la_current_scen[lv_current_S1_iteration - 1] - 1), 10] = lv_temp2;
-                            lv_temp = TxtBx2G0S3.Text.ToString();
+                            lv_temp = TxtBx2G0S3.Text;
                             if (!string.IsNullOrEmpty(lv_temp))
                             {
                                 if (IsNumeric(lv_temp))
@@ -1849,7 +1849,7 @@ namespace RiskTool
             String lv_temp;
             double lv_temp2;
             bool lv_allow_next = true;
-            lv_temp = TxtBx0G2S2.Text.ToString();
+            lv_temp = TxtBx0G2S2.Text;
             if (!string.IsNullOrEmpty(lv_temp))
             {
                 if (IsNumeric(lv_temp))
@@ -2053,7 +2053,7 @@ namespace RiskTool
             double lv_temp2;
 
             bool lv_allow_next = true;
-            lv_temp = TxtBx0G0S2.Text.ToString();
+            lv_temp = TxtBx0G0S2.Text;
             if (!string.IsNullOrEmpty(lv_temp))
             {
                 if (IsNumeric(lv_temp))
@@ -2074,7 +2074,7 @@ namespace RiskTool
                 lv_allow_next = false;
             }
 
-            lv_temp = TxtBx1G0S2.Text.ToString();
+            lv_temp = TxtBx1G0S2.Text;
             if (!string.IsNullOrEmpty(lv_temp))
             {
                 if (IsNumeric(lv_temp))
@@ -2091,7 +2091,7 @@ namespace RiskTool
             }
             else
             {
-                lv_temp = TxtBx2G0S2.Text.ToString();
+                lv_temp = TxtBx2G0S2.Text;
                 if (string.IsNullOrEmpty(lv_temp) && !RdBttn0G0S2.Checked && !RdBttn1G0S2.Checked && !RdBttn2G0S2.Checked)
                 {
                     MessageBox.Show("Invalid Input");
@@ -2099,7 +2099,7 @@ namespace RiskTool
                 }
             }
 
-            lv_temp = TxtBx2G0S2.Text.ToString();
+            lv_temp = TxtBx2G0S2.Text;
             if (!string.IsNullOrEmpty(lv_temp))
             {
                 if (IsNumeric(lv_temp))
@@ -2116,7 +2116,7 @@ namespace RiskTool
             }
             else
             {
-                lv_temp = TxtBx1G0S2.Text.ToString();
+                lv_temp = TxtBx1G0S2.Text;
                 if (string.IsNullOrEmpty(lv_temp) && !RdBttn0G0S2.Checked && !RdBttn1G0S2.Checked && !RdBttn2G0S2.Checked)
                 {
                     MessageBox.Show("Invalid Input");

@@ -597,7 +597,7 @@ namespace RiskTool
                             lsv_temp = "Summary task precedence relation: '";
                             lsv_temp = lsv_temp + lsa_tsk_name[lv_counter].ToString();
                             lsv_temp = lsv_temp + "' AND '";
-                            lsv_temp = lsv_temp + tsk.Name.ToString();
+                            lsv_temp = lsv_temp + tsk.Name;
                             lsv_temp = lsv_temp + "'";
                         }
                         if (lma_suc[lv_j, lv_counter])
@@ -605,7 +605,7 @@ namespace RiskTool
                             lsv_temp = "Summary task precedence relation: '";
                             lsv_temp = lsv_temp + lsa_tsk_name[lv_counter].ToString();
                             lsv_temp = lsv_temp + "' AND '";
-                            lsv_temp = lsv_temp + tsk.Name.ToString();
+                            lsv_temp = lsv_temp + tsk.Name;
                             lsv_temp = lsv_temp + "'";
                         }
                     }

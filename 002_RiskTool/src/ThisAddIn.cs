@@ -92,7 +92,7 @@ namespace RiskTool
         {
             LogBook();
             // The current culture's group separator is stored before any data file is read.
-            GC.ms_sep = (NumberFormatInfo.CurrentInfo.NumberGroupSeparator).ToString();
+            GC.ms_sep = NumberFormatInfo.CurrentInfo.NumberGroupSeparator;
             GC.mv_demo = false;
             GC.mv_debug = true; 
             GC.mv_nr_PAR = 23;
@@ -135,7 +135,7 @@ namespace RiskTool
         }
 
         /// <summary>
-        /// Adds the RiskTool command bar with one caption button per job.
+        /// Adds the RiskTool command bar with one caption button per function.
         /// </summary>
         private void AddToolbar()
         {
@@ -195,7 +195,7 @@ namespace RiskTool
 
   private void firstButtonx2_Click(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault)
   {
-   // Add Buffers
+   // Remove Buffers
    int[] arr_sbufs;
    int n_tasks = Application.ActiveProject.Tasks.Count;
    arr_sbufs = new int[n_tasks];
