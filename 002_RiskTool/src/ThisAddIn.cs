@@ -82,9 +82,8 @@ namespace RiskTool
 
         void LogBook()
         {
-            string ver = "8.00";
             //version 8
-            GC.ms_version = ver;
+            GC.ms_version = "8.00";
             GC.ms_install_dir = "C:\\RiskTool\\";
         }
 
@@ -244,17 +243,17 @@ namespace RiskTool
   Microsoft.Office.Interop.MSProject.Calendar cal;
   DateTime splitstart;
   DateTime addedfinish;
-  DateTime baseline;
-  long msNow;
-  long msBase;
+  DateTime oneMinute;
+  long msOneMinute;
+  long msFinishGap;
   int addedduration;
   bool splitend;
   bool baseCalendarUsed;
   bool alreadyManualCalc;
 
-  baseline = DateTime.MinValue;
-  baseline = baseline.AddMinutes(1);
-  msNow = baseline.Ticks;
+  oneMinute = DateTime.MinValue;
+  oneMinute = oneMinute.AddMinutes(1);
+  msOneMinute = oneMinute.Ticks;
   if (Application.Calculation.Equals(PjCalculation.pjManual)) {alreadyManualCalc = true;}
   else {
            alreadyManualCalc = false;
@@ -289,12 +288,12 @@ namespace RiskTool
       if (start.Ticks != Convert.ToDateTime(task1.Finish).Ticks)
         {
         DateTime finish = Convert.ToDateTime(task1.Finish);
-        // For a task on the project calendar, msBase is the distance between the real finish and
-        // start plus Duration taken as plain minutes. If that distance is at most one minute
-        // (msNow), the task is handled like one on a base calendar and its buffer is rescaled
-        // below.
-        msBase = Math.Abs(finish.Ticks - (Convert.ToDateTime(task1.Start).AddMinutes(Convert.ToDouble(task1.Duration))).Ticks);
-        if (msNow >= msBase) {baseCalendarUsed = true;}
+        // For a task on the project calendar, msFinishGap is the distance between the real finish
+        // and start plus Duration taken as plain minutes. If that distance is at most one minute
+        // (msOneMinute), the task is handled like one on a base calendar and its buffer is
+        // rescaled below.
+        msFinishGap = Math.Abs(finish.Ticks - (Convert.ToDateTime(task1.Start).AddMinutes(Convert.ToDouble(task1.Duration))).Ticks);
+        if (msOneMinute >= msFinishGap) {baseCalendarUsed = true;}
         }
       }
     // DateSubtract moves back one unit on the task's calendar, so non-working time is skipped.
