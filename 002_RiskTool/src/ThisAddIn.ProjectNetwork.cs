@@ -36,27 +36,25 @@ namespace RiskTool
             bool lb_flag;
             string lsv_temp;
             double ld_value;
-            DateTime ldv_date = (System.DateTime)System.DateTime.MinValue;
+            DateTime ldv_date = System.DateTime.MinValue;
             // One minute in ticks; used below as the tolerance when testing whether a task's
             // finish equals start plus duration in elapsed minutes.
-            ldv_date = (System.DateTime)ldv_date.AddMinutes(1);
+            ldv_date = ldv_date.AddMinutes(1);
 
             lda_tsk_finish = new DateTime[lv_nrt];
 
             lv_counter = 0;
 
-            Task T;
             foreach (Task tsk in Application.ActiveProject.Tasks)
             {
-                T = tsk;
                 la_tsk_start[lv_counter] = Convert.ToDateTime(tsk.Start);
                 lda_tsk_finish[lv_counter] = Convert.ToDateTime(tsk.Finish);
 
                 // An unset field in Project does not come back as a DateTime, so the type check
                 // separates tasks with a deadline from tasks without one.
-                if (T.Deadline.GetType() == typeof(DateTime))
+                if (tsk.Deadline.GetType() == typeof(DateTime))
                 {
-                    lda_tsk_deadline[lv_counter] = Convert.ToDateTime(T.Deadline);
+                    lda_tsk_deadline[lv_counter] = Convert.ToDateTime(tsk.Deadline);
                     la_tsk_deadline[lv_counter] = true;
                     lv_nrd++;
                 }
@@ -67,7 +65,7 @@ namespace RiskTool
 
                 // Zero-length tasks (milestones) get the project calendar and a duration of 0
                 // days.
-                if (tsk.Start.Equals(T.Finish))
+                if (tsk.Start.Equals(tsk.Finish))
                 {
                     lca_tsk_cld[lv_counter] = Application.ActiveProject.Calendar;
                     la_tsk_dur[lv_counter] = 0;
@@ -85,7 +83,7 @@ namespace RiskTool
                             // Project reports Duration in minutes; dividing by 60 * HoursPerDay
                             // gives working days. Example: 960 minutes at 8 hours per day is 2
                             // days.
-                            la_tsk_dur[lv_counter] = Convert.ToDouble(tsk.Duration) / ((double)60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            la_tsk_dur[lv_counter] = Convert.ToDouble(tsk.Duration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                             lb_flag = true;
                         }
                     }
@@ -96,40 +94,40 @@ namespace RiskTool
                         // Duration minutes) is within one minute, the duration is treated as
                         // elapsed time, so it is divided by 1440 into calendar days and the task
                         // is flagged as elapsed-day.
-                        if (ldv_date.Ticks >= Math.Abs(Convert.ToDateTime(T.Finish).Ticks - Convert.ToDateTime(T.Start).AddMinutes(Convert.ToDouble(T.Duration)).Ticks))
+                        if (ldv_date.Ticks >= Math.Abs(Convert.ToDateTime(tsk.Finish).Ticks - Convert.ToDateTime(tsk.Start).AddMinutes(Convert.ToDouble(tsk.Duration)).Ticks))
                         {
                             lca_tsk_cld[lv_counter] = Application.ActiveProject.Calendar;
-                            la_tsk_dur[lv_counter] = Convert.ToDouble(T.Duration) / 1440;
+                            la_tsk_dur[lv_counter] = Convert.ToDouble(tsk.Duration) / 1440;
                             la_tsk_eday[lv_counter] = true;
                         }
                         else
                         {
                             lca_tsk_cld[lv_counter] = Application.ActiveProject.Calendar;
-                            la_tsk_dur[lv_counter] = Convert.ToDouble(T.Duration) / ((double)60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            la_tsk_dur[lv_counter] = Convert.ToDouble(tsk.Duration) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                             la_tsk_eday[lv_counter] = false;
                         }
                     }
                 }
 
-                lsa_tsk_name[lv_counter] = T.Name;
+                lsa_tsk_name[lv_counter] = tsk.Name;
 
                 // When ConstraintType is not a short, only a message is shown and the array entry
                 // is left as it was.
-                if (T.ConstraintType.GetType() == typeof(short))
+                if (tsk.ConstraintType.GetType() == typeof(short))
                 {
-                    la_tsk_cType[lv_counter] = Convert.ToInt32(T.ConstraintType);
+                    la_tsk_cType[lv_counter] = Convert.ToInt32(tsk.ConstraintType);
                 }
                 else
                 {
                     lsv_temp = "ConstraintType error: ";
-                    lsv_temp = lsv_temp + T.Name;
+                    lsv_temp = lsv_temp + tsk.Name;
                     lsv_temp = lsv_temp + " is not initialized. ConstraintType set at 0.";
                     System.Windows.Forms.MessageBox.Show(lsv_temp);
                 }
 
-                if (T.ConstraintDate.GetType() == typeof(DateTime))
+                if (tsk.ConstraintDate.GetType() == typeof(DateTime))
                 {
-                    la_tsk_cDate[lv_counter] = Convert.ToDateTime(T.ConstraintDate);
+                    la_tsk_cDate[lv_counter] = Convert.ToDateTime(tsk.ConstraintDate);
                 }
                 else
                 {
@@ -153,7 +151,7 @@ namespace RiskTool
                 la_trans_UID2t[tsk.UniqueID] = lv_temp;
                 
                 if (tsk.Start.GetType() == typeof(DateTime))
-                    lda_tsk_start[lv_temp] = (double)Convert.ToDateTime(tsk.Start).Ticks;
+                    lda_tsk_start[lv_temp] = Convert.ToDateTime(tsk.Start).Ticks;
                 else
                 {
                     lsv_temp = "Start error: ";
@@ -264,7 +262,7 @@ namespace RiskTool
                 else
                 {
                     ld_value = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_EXTRA_BUFFER));
-                    ld_value /= (double)(60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                    ld_value /= (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                     // Buffers are kept only for tasks that have an activity number. A positive
                     // buffer on a summary task is dropped with a warning.
                     if (la_trans_t2a[la_trans_UID2t[tsk.UniqueID]] > -1)
@@ -280,7 +278,7 @@ namespace RiskTool
                     ld_value = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_CURRENT_BUFFER));
                     if (ld_value >= 0)
                     {
-                        ld_value /= (double)(60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                        ld_value /= (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         if (la_trans_t2a[la_trans_UID2t[tsk.UniqueID]] > -1)
                             la_tsk_current_buffer[la_trans_UID2t[tsk.UniqueID]] = ld_value;
                         else if (ld_value > 0)
@@ -299,7 +297,7 @@ namespace RiskTool
                     ld_value = Convert.ToDouble(GetDurationField(tsk, GC.mv_custdurationfield_CURRENT_INTERNAL_BUFFER));
                     if (ld_value >= 0)
                     {
-                        ld_value /= (double)(60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                        ld_value /= (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                         if (la_trans_t2a[la_trans_UID2t[tsk.UniqueID]] > -1)
                             la_tsk_current_internal_buffer[la_trans_UID2t[tsk.UniqueID]] = ld_value;
                         else if (ld_value > 0)
@@ -399,7 +397,7 @@ namespace RiskTool
             lv_counter = 0;
             foreach (Task tsk in Application.ActiveProject.Tasks)
             {
-                lda_tsk_start[lv_counter] = (double)la_tsk_start[lv_counter].Ticks;
+                lda_tsk_start[lv_counter] = la_tsk_start[lv_counter].Ticks;
                 lda_tsk_start_copy[lv_counter] = lda_tsk_start[lv_counter];
                 lv_counter++;
             }
@@ -478,7 +476,7 @@ namespace RiskTool
                             lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / 1440;
                         }
                         else
-                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / ((double)60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                     }
                     else if (LTD.Type.Equals(PjTaskLinkType.pjFinishToStart))
                     {
@@ -491,7 +489,7 @@ namespace RiskTool
                             lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / 1440;
                         }
                         else
-                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / ((double)60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                     }
                     else if (LTD.Type.Equals(PjTaskLinkType.pjStartToFinish))
                     {
@@ -504,7 +502,7 @@ namespace RiskTool
                             lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / 1440;
                         }
                         else
-                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / ((double)60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                     }
                     else if (LTD.Type.Equals(PjTaskLinkType.pjStartToStart))
                     {
@@ -517,7 +515,7 @@ namespace RiskTool
                             lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / 1440;
                         }
                         else
-                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / ((double)60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
+                            lm_td_lag[la_trans_UID2t[LTD.From.UniqueID], la_trans_UID2t[LTD.To.UniqueID]] = Convert.ToDouble(LTD.Lag) / (60 * Convert.ToDouble(Application.ActiveProject.HoursPerDay));
                     }
                 }
 
