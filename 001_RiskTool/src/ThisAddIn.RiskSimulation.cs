@@ -84,8 +84,8 @@ namespace RiskTool
                     {
                         lv_dur_max = 0;
                     }
-                    // Splits the buffer in the ratio start shift : weight. With a buffer of 4,
-                    // lv_dur_shift 1 and lv_dur_max 3, the start side gets 1 and the end side keeps 3.
+                    // Splits the buffer in the ratio start shift : weight. With a buffer of 4, lv_dur_shift
+                    // 1 and lv_dur_max 3, the start side gets 1 and the end side keeps 3.
                     // If lv_dur_shift + lv_dur_max is 0, the division yields NaN or infinity.
                     la_bucket_start[i] = la_bucket_end[i] * lv_dur_shift / (lv_dur_shift + lv_dur_max);
                     la_bucket_end[i] = la_bucket_end[i] - la_bucket_start[i];
